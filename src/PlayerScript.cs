@@ -56,7 +56,7 @@ public class PlayerScript : MonoBehaviour {
         updateLiveSystem();
     }
     void Update() {
-        if (GameController.gameState == GameController.GameState.game) {
+        if (GameController.gameState == gameStates.game) {
             if (Input.GetButtonDown("NextWearpon")) nextWearpon();
             // The red splash fades toward splashLiveVisible at half an alpha unit per second, so a
             // full hit flash of 0.7 takes about 1.4 s to clear.
@@ -168,7 +168,7 @@ public class PlayerScript : MonoBehaviour {
         return CnControls.CnInputManager.GetAxis("Vertical");
     }
     void Movement() {
-        if (GameController.gameState == GameController.GameState.game) {
+        if (GameController.gameState == gameStates.game) {
             //Перемещение
             float x = getAxisMoveX();
             float y = getAxisMoveY();

@@ -33,7 +33,7 @@ public class Standart_SpawnController : MonoBehaviour {
     }
     IEnumerator SpawnEnemies() {
         yield return new WaitForSeconds(nextWaveTimer);
-        while (GameController.gameState == GameController.GameState.game) {
+        while (GameController.gameState == gameStates.game) {
             //Защита от лагов.
             if (currentNumberOfEnemies <= 0 || ((nextWaveTimer <= 0) && waveSkiped)) currentNumberOfEnemies = GameObject.FindGameObjectsWithTag("enemy").Length;
             //Восстановление жизни после прохождения уровня.
@@ -67,7 +67,7 @@ public class Standart_SpawnController : MonoBehaviour {
                     gameController.spawnEnemy(gameController.meteor, Random.Range(10, 15));
                     nextWaveTimer += 0.5f;
                 }
-                while (GameController.gameState != GameController.GameState.game) yield return null;
+                while (GameController.gameState != gameStates.game) yield return null;
                 // Every fifth wave brings bosses; wave 10 gives bossCount 2, which picks bosses
                 // from the index range 2..3.
                 int bossCount = waveNumber % 5 == 0 ? waveNumber / 5 : 0;
@@ -76,7 +76,7 @@ public class Standart_SpawnController : MonoBehaviour {
                     int max = Mathf.Clamp(bossCount * 2, 0, gameController.boss.Length);
                     gameController.spawnEnemy(gameController.boss[Random.Range(min, max)], 0);
                     yield return new WaitForSeconds(timeBetweenEnemies);
-                    while (GameController.gameState != GameController.GameState.game) yield return null;
+                    while (GameController.gameState != gameStates.game) yield return null;
                 }
                 // Boss waves split regular enemies by bossCount + 1 and spawn them proportionally
                 // slower.
@@ -86,16 +86,16 @@ public class Standart_SpawnController : MonoBehaviour {
                     int randID = Random.Range(0, Mathf.Clamp(waveNumber, 0, gameController.enemy.Length));
                     gameController.spawnEnemy(gameController.enemy[randID], 0);
                     yield return new WaitForSeconds(timeBetweenEnemies * (bossCount + 1));
-                    while (GameController.gameState != GameController.GameState.game) yield return null;
+                    while (GameController.gameState != gameStates.game) yield return null;
                 }
             }
             // The loop polls every timeBeforeWaves seconds and waits while the game is paused.
             yield return new WaitForSeconds(timeBeforeWaves);
-            while (GameController.gameState != GameController.GameState.game) yield return null;
+            while (GameController.gameState != gameStates.game) yield return null;
         }
     }
     void Update() {
-        if (GameController.gameState == GameController.GameState.game) {
+        if (GameController.gameState == gameStates.game) {
             if (nextWaveTimer > 0) nextWaveTimer -= Time.deltaTime;
             if (GameController.BETAVERSION) {
                 timer.text = "Осталось времени: ";
