@@ -73,6 +73,7 @@ namespace UnityEngine
         public void SetActive(bool value) { active = value; }
 
         public T GetComponent<T>() => components.Where(c => !c.IsDead).OfType<T>().FirstOrDefault();
+        public T[] GetComponents<T>() => components.Where(c => !c.IsDead).OfType<T>().ToArray();
         public T AddComponent<T>() where T : Component, new() => (T)Attach(new T());
 
         public static GameObject Find(string name) =>

@@ -1,0 +1,67 @@
+using System;
+using System.Collections;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Each test is a fresh start of the program: the game's static fields as at load, a new data folder,
+/// example/'s scenes loaded and running.
+/// </summary>
+public abstract class GameTest : IDisposable
+{
+    static readonly (FieldInfo field, object value)[] initialStatics = typeof(GameController).Assembly.GetTypes()
+        .Where(t => !t.IsGenericTypeDefinition)
+        .SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+        .Where(f => !f.IsLiteral && !f.IsInitOnly).Select(f => (f, f.GetValue(null))).ToArray();
+
+    protected readonly string Data = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
+
+    protected GameTest()
+    {
+        foreach (var (field, value) in initialStatics)
+            field.SetValue(null, value is IList ? Activator.CreateInstance(value.GetType()) : value);
+        Account(null);
+    }
+
+    public void Dispose()
+    {
+        if (Directory.Exists(Data)) Directory.Delete(Data, true);
+    }
+
+    /// <summary>The Google Play account of this machine (null: none, so sign-in fails).</summary>
+    protected static void Account(string name) => Environment.SetEnvironmentVariable(GooglePlayGames.PlayGamesPlatform.AccountVariable, name);
+
+    /// <summary>Prefs saved by an earlier run, before the program starts.</summary>
+    protected void Saved(params (string key, object value)[] prefs)
+    {
+        EngineHost.Reset(Data);
+        foreach (var (key, value) in prefs)
+            if (value is int i) PlayerPrefs.SetInt(key, i);
+            else if (value is float f) PlayerPrefs.SetFloat(key, f);
+            else PlayerPrefs.SetString(key, (string)value);
+        PlayerPrefs.Save();
+    }
+
+    protected static string Today(int daysAgo = 0) => DateTime.Now.AddDays(-daysAgo).ToString("yyyyMMdd");
+
+    /// <summary>Starts the program; a beta build when asked.</summary>
+    protected void Start(bool beta = false)
+    {
+        GameController.BETAVERSION = beta;
+        Host.Start(Data);
+    }
+
+    /// <summary>Typed command lines, as example/ reads them.</summary>
+    protected static string Run(params string[] lines) => string.Concat(lines.Select(Host.Run));
+
+    protected static GameController Game => GameObject.Find("Main Camera").GetComponent<GameController>();
+    protected static string Label(string name) => GameObject.Find(name).GetComponent<UnityEngine.UI.Text>().text;
+    protected static bool Active(string name) => GameObject.Find(name) != null;
+    protected static T Field<T>(object target, string name) =>
+        (T)target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(target);
+}
