@@ -63,7 +63,8 @@ public static class Host
             ParameterInfo[] ps = chosen.GetParameters();
             object[] values = ps.Length == 1 && args.Length != 1 ? new object[] { text }
                 : ps.Select((p, i) => Convert.ChangeType(args[i], p.ParameterType, CultureInfo.InvariantCulture)).ToArray();
-            chosen.Invoke(chosen.IsStatic ? null : target, values);
+            try { chosen.Invoke(chosen.IsStatic ? null : target, values); }
+            catch (TargetInvocationException e) { return "Exception in " + method + ": " + e.InnerException.Message; }
             return "";
         }
         return "nothing to click: " + method;

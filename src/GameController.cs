@@ -136,7 +136,7 @@ public class GameController : MonoBehaviour
     /// <summary>
     /// Описывает команду, полученную от чита.
     /// </summary>
-    private void applyCheat(string cheat)
+    public void applyCheat(string cheat)
     {
         try
         {
@@ -251,7 +251,7 @@ public class GameController : MonoBehaviour
                         case "replaySBS":
                             if (BETAVERSION)
                             {
-                                showStatic();
+                                showStatic(false);
                             }
                             else
                             {
@@ -330,8 +330,9 @@ public class GameController : MonoBehaviour
         #endregion
         #region level settings
         // Thresholds grow by a third of the previous value, capped at 1,000,000 per level: 250,
-        // 333, 444, 592 and so on, so later levels cost a flat million each.
-        levelXp = new long[176];
+        // 333, 444, 592 and so on, so later levels cost a flat million each. The last entry is only
+        // the next threshold of the top level index, 180.
+        levelXp = new long[182];
         levelXp[0] = 0;
         levelXp[1] = 250;
         for (int i = 2; i < levelXp.Length; i++)
@@ -380,8 +381,6 @@ public class GameController : MonoBehaviour
             // The bonus is a fifth of the next level's threshold, e.g. at level index 1 the next
             // threshold is 333, giving +66 XP.
             long xpUp = levelXp[playerLevel+1] / 5;
-            // The check is against 180 while levelXp has 176 entries, so playerLevel+1 above reads
-            // past the table when the level is at its top.
             if(playerLevel < 180)
             {
                 playerXp += xpUp;
@@ -447,7 +446,7 @@ public class GameController : MonoBehaviour
         }
         // Counts how many thresholds are reached; starting from -1 makes playerLevel a 0-based
         // index, so 0 XP gives level 0, shown as level 1.
-        for (int i = 0; i < levelXp.Length; i++)
+        for (int i = 0; i < levelXp.Length - 1; i++)
         {
             if (levelXp[i] <= playerXp)
             {
@@ -775,6 +774,7 @@ public class GameController : MonoBehaviour
         {
             addToStat("kiledEnemysSUB" + sendler.enemyType, 1);
         }
+        statistic.Add(new Stat(timeLeftInSession, sendler.GetComponent<SpriteRenderer>().sprite, sendler.transform.position, sendler.transform.localEulerAngles.z, sendler.transform.localScale.x, sendler.name, statisticSprites, sendler.score));
         Destroy(sendler.gameObject);
     }
     /// <summary>
@@ -790,6 +790,7 @@ public class GameController : MonoBehaviour
     public void DestroyMeteor(MeteorsScript sendler)
     {
         addToStat("destroyMeteors", 1);
+        statistic.Add(new Stat(timeLeftInSession, sendler.GetComponent<SpriteRenderer>().sprite, sendler.transform.position, sendler.transform.localEulerAngles.z, sendler.transform.localScale.x, sendler.name, statisticSprites, sendler.score));
     }
     /// <summary>
     /// Событие; вызывается при старте новой волны
@@ -1003,12 +1004,10 @@ public class GameController : MonoBehaviour
                 PlayerPrefs.SetString("playerDestroyerEnemysInNormalMode", playerDestroyerEnemysInNormalMode.ToString());
                 ReportEvent("EVENT_SCORED_POINTS_STANDART_MODE_ID", Mathf.CeilToInt(score), "event_scored_points_standart_mode");
                 ReportEvent("EVENT_KILLED_THE_OPPONENTS_STANDART_MODE_ID", KilledEnemyInSession, "event_killed_the_opponents_standart_mode");
-                // The local record field is not updated here, only PlayerPrefs, so several records
-                // in one run are all flagged as new until the next start.
                 if (recordInNormalMode < score)
                 {
                     statXPInSessionModifer.SetActive(true);
-                    PlayerPrefs.SetInt("recordInNormalMode", Mathf.CeilToInt(score));
+                    PlayerPrefs.SetInt("recordInNormalMode", recordInNormalMode = Mathf.CeilToInt(score));
                     ReportScore("LEADERBOARD_HIGH_SCORE_NORMAL_MODE_ID", Mathf.CeilToInt(score), "leaderboard_high_score_normal_mode");
                 }
                 else
@@ -1034,7 +1033,7 @@ public class GameController : MonoBehaviour
                 if (recordInInfinityMode < score)
                 {
                     statXPInSessionModifer.SetActive(true);
-                    PlayerPrefs.SetInt("recordInInfinityMode", Mathf.CeilToInt(score));
+                    PlayerPrefs.SetInt("recordInInfinityMode", recordInInfinityMode = Mathf.CeilToInt(score));
                     ReportScore("LEADERBOARD_HIGH_SCORE_INFINITE_MODE_ID", Mathf.CeilToInt(score), "leaderboard_high_score_infinite_mode");
                 }
                 else
@@ -1059,8 +1058,9 @@ public class GameController : MonoBehaviour
             PlayerPrefs.SetString("xp", playerXp.ToString());
             ReportScore("LEADERBOARD_XP_ID", playerXp, "leaderboard_xp");
         }
-        getPlayerLevel();
         gameState = gameStates.menu;
+        getPlayerLevel();
+        saveStatistic(score);
         // StopCoroutine by name only stops coroutines started by name; one started with an
         // IEnumerator keeps running.
         StopCoroutine("showMessageLabel");
@@ -1592,16 +1592,15 @@ public class GameController : MonoBehaviour
         int total = 0;
         for(int i = 0; i < ShopItemsShips.Length; i++)
         {
-            // Counts unlocked items using level + 1 against the thresholds, while weapon access in
-            // a game uses the 0-based level.
-            if (playerLevel + 1 >= playerLevelForShip[i])
+            // Counts unlocked items with the 0-based level, as the shop's info and a game do.
+            if (playerLevel >= playerLevelForShip[i])
             {
                 total++;
             }
         }
         for (int i = 0; i < ShopItemsWearpons.Length; i++)
         {
-            if (playerLevel + 1 >= playerLevelForWearpons[i])
+            if (playerLevel >= playerLevelForWearpons[i])
             {
                 total++;
             }

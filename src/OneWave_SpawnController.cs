@@ -6,13 +6,14 @@ public class OneWave_SpawnController : MonoBehaviour {
 	public UnityEngine.UI.Text timer;
 	public float enemiesPerWave, timeBeforeSpawning, bossTimer;
 	public const float maxBossTimer = 1000f;
+	private Coroutine spawnRoutine, bossRoutine;
 
 	public void startGame(){
 		timeBeforeSpawning = 1.5f;
 		enemiesPerWave = 19;
 		bossTimer = maxBossTimer;
-		StartCoroutine(SpawnEnemies());
-		StartCoroutine(bossTimerUpdate());
+		spawnRoutine = StartCoroutine(SpawnEnemies());
+		bossRoutine = StartCoroutine(bossTimerUpdate());
 	}
 	
 	// Update is called once per frame
@@ -36,8 +37,8 @@ public class OneWave_SpawnController : MonoBehaviour {
 
 	//Остановить спавн
 	public void stopGame(){
-		StopCoroutine(SpawnEnemies());
-		StopCoroutine(bossTimerUpdate());
+		StopCoroutine(spawnRoutine);
+		StopCoroutine(bossRoutine);
 		enabled = false;
 	}
 
@@ -70,7 +71,7 @@ public class OneWave_SpawnController : MonoBehaviour {
 				gameController.spawnEnemy(gameController.meteor, Random.Range(10, 15));
 			}
 			yield return new WaitForSeconds(5); //Wait before spawn meteros wawe
-			if(GameController.gameState != gameStates.game){
+			while(GameController.gameState != gameStates.game){
 				yield return null;
 			}
 		}
@@ -87,7 +88,7 @@ public class OneWave_SpawnController : MonoBehaviour {
 			// The interval in seconds is 60 / enemiesPerWave, e.g. 19 gives about 3.16 s.
 			timeBeforeSpawning = 60f / enemiesPerWave;
 			yield return new WaitForSeconds(timeBeforeSpawning);
-			if(GameController.gameState != gameStates.game){
+			while(GameController.gameState != gameStates.game){
 				yield return null;
 			}
 		}

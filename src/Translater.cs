@@ -274,8 +274,8 @@ public class Translater : MonoBehaviour {
         dailyBonus = "Щоденний бонус";
     }
     /// <summary>
-    /// Only RU, EN, UK and AUTO are handled. Any other code, including KO, JA, FI and ZH, is logged
-    /// and falls back to English. The labels are refreshed after every branch.
+    /// RU, EN, UK, KO, JA, FI, ZH and AUTO are handled. Any other code is logged and falls back to
+    /// English. The labels are refreshed after every branch.
     /// </summary>
     public static void setLang(string lang)
     {
@@ -291,6 +291,18 @@ public class Translater : MonoBehaviour {
                 break;
             case "UK":
                 translateToUK();
+                break;
+            case "KO":
+                translateToKO();
+                break;
+            case "JA":
+                translateToJA();
+                break;
+            case "FI":
+                translateToFI();
+                break;
+            case "ZH":
+                translateToZH();
                 break;
             // AUTO is never saved under "Lang". The translateTo method that gets chosen stores the
             // resolved code instead.

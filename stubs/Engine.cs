@@ -85,7 +85,7 @@ namespace UnityEngine
     public class Component : Object
     {
         public GameObject gameObject { get; internal set; }
-        public Transform transform => gameObject.transform;
+        public Transform transform => IsDead ? throw new InvalidOperationException(GetType().Name + " has been destroyed") : gameObject.transform;
         public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
         internal override bool IsDead => destroyed || gameObject is null || gameObject.destroyed;
         public T GetComponent<T>() => gameObject.GetComponent<T>();

@@ -21,19 +21,14 @@ public abstract class GameTest : IDisposable
 
     protected readonly string Data = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
 
-    protected GameTest()
-    {
-        foreach (var (field, value) in initialStatics)
-            field.SetValue(null, value is IList ? Activator.CreateInstance(value.GetType()) : value);
-        Account(null);
-    }
+    protected GameTest() => Account("Tester");
 
     public void Dispose()
     {
         if (Directory.Exists(Data)) Directory.Delete(Data, true);
     }
 
-    /// <summary>The Google Play account of this machine (null: none, so sign-in fails).</summary>
+    /// <summary>The Google Play account of this machine (null: none, so sign-in fails); "Tester" unless a test says.</summary>
     protected static void Account(string name) => Environment.SetEnvironmentVariable(GooglePlayGames.PlayGamesPlatform.AccountVariable, name);
 
     /// <summary>Prefs saved by an earlier run, before the program starts.</summary>
@@ -52,6 +47,8 @@ public abstract class GameTest : IDisposable
     /// <summary>Starts the program; a beta build when asked.</summary>
     protected void Start(bool beta = false)
     {
+        foreach (var (field, value) in initialStatics)
+            field.SetValue(null, value is IList ? Activator.CreateInstance(value.GetType()) : value);
         GameController.BETAVERSION = beta;
         Host.Start(Data);
     }
