@@ -11,7 +11,7 @@ using UnityEngine.UI;
 public static class Host
 {
     /// <summary>A fresh run: settings, data folder, scene 0, and frames until scene 1 has started.</summary>
-    public static void Start(string dataPath, int seed = 1)
+    public static void Start(string dataPath, float seconds = 0.3f, int seed = 1)
     {
         Application.version = "1.0.3";
         Application.identifier = "com.example.spaceshooter";
@@ -21,7 +21,7 @@ public static class Host
         EngineHost.Scenes[0] = Scenes.Splash;
         EngineHost.Scenes[1] = Scenes.Game;
         EngineHost.LoadScene(0);
-        EngineHost.RunSeconds(0.3f);
+        EngineHost.RunSeconds(seconds);
     }
 
     /// <summary>Ends the run as the engine does when the program closes: prefs are written.</summary>

@@ -45,16 +45,23 @@ public abstract class GameTest : IDisposable
     protected static string Today(int daysAgo = 0) => DateTime.Now.AddDays(-daysAgo).ToString("yyyyMMdd");
 
     /// <summary>Starts the program; a beta build when asked.</summary>
-    protected void Start(bool beta = false)
+    protected void Start(bool beta = false, float seconds = 0.3f)
     {
         foreach (var (field, value) in initialStatics)
             field.SetValue(null, value is IList ? Activator.CreateInstance(value.GetType()) : value);
         GameController.BETAVERSION = beta;
-        Host.Start(Data);
+        Host.Start(Data, seconds);
     }
 
     /// <summary>Typed command lines, as example/ reads them.</summary>
     protected static string Run(params string[] lines) => string.Concat(lines.Select(Host.Run));
+
+    protected static PlayerScript Ship => GameController.ps;
+    protected static int Count(string tag) => GameObject.FindGameObjectsWithTag(tag).Length;
+
+    /// <summary>Puts a copy of a prefab where the player meets it, as the spawners do.</summary>
+    protected static T Place<T>(T prefab, float x, float y) where T : UnityEngine.Object =>
+        UnityEngine.Object.Instantiate(prefab, new Vector3(x, y, 0), Quaternion.Euler(Vector3.zero), GameController.objectParent);
 
     protected static GameController Game => GameObject.Find("Main Camera").GetComponent<GameController>();
     protected static string Label(string name) => GameObject.Find(name).GetComponent<UnityEngine.UI.Text>().text;

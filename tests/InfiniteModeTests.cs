@@ -29,3 +29,29 @@ public class InfiniteModeTests : GameTest
         Assert.InRange(Enemies, 3, 4);
     }
 }
+
+public class InfiniteModeStartTests : GameTest
+{
+    [Fact]
+    public void BelowLevelTenOnlyTheMessageComes()
+    {
+        Start();
+        Run("click startGame 1");
+
+        Assert.Equal(gameStates.messageOnMenu, GameController.gameState);
+        Assert.Equal(Translater.need10LevelToOneWaveMode, Label("MessageText"));
+        Assert.False(Game.SCOneWave.enabled);
+    }
+
+    [Fact]
+    public void DifficultyAndLifeGrowWithTime()
+    {
+        Saved(("xp", "3000"), ("RateMe", 1));
+        Start();
+        Run("click startGame 1", "wait 10");
+
+        Assert.Equal(gameModes.oneWave, GameController.gameMode);
+        Assert.InRange(GameController.difficulty, 0.9f, 1.1f);
+        Assert.True(Ship.maxLive > 100);
+    }
+}

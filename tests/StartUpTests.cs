@@ -20,3 +20,24 @@ public class StartUpTests : GameTest
         Assert.False(Active("TimerText"));
     }
 }
+
+public class SplashTests : GameTest
+{
+    [Fact]
+    public void TheSplashShowsVersionBetaMarkerAndStillMeteorsThenLoadsTheGame()
+    {
+        Start(beta: true, seconds: 2 / 30f);
+
+        Assert.Equal("1.0.3", Label("Version"));
+        Assert.True(Active("BetaMarker"));
+        GameObject[] meteors = GameObject.FindGameObjectsWithTag("meteor");
+        Assert.InRange(meteors.Length, 3, 7);
+        Assert.All(meteors, m => Assert.Null(m.GetComponent<MeteorsScript>()));
+        Assert.All(meteors, m => Assert.Null(m.GetComponent<AudioSource>()));
+        Assert.False(Active("Main Camera"));
+
+        Run("wait 0.1");
+        Assert.True(Active("Main Camera"));
+        Assert.Equal(0, Count("meteor"));
+    }
+}

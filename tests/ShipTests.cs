@@ -1,0 +1,31 @@
+using UnityEngine;
+using Xunit;
+
+public class ShipTests : GameTest
+{
+    [Fact]
+    public void TheShipMovesWithinTheBordersAimsShootsAndSwitchesWeapons()
+    {
+        // Level index 2: weapons 0 and 1.
+        Saved(("xp", "340"), ("RateMe", 1));
+        Start();
+        Run("press Submit", "wait 0.1", "axis Vertical 1", "wait 3");
+        Assert.Equal(PlayerScript.borderSizeY, Ship.transform.position.y);
+        Assert.Equal(0, Ship.transform.localEulerAngles.z, 1);
+
+        // The joystick inside its dead zone gives way to the keys, here none: the ship coasts against the border.
+        Run("axis Vertical 0", "axis HorizontalJoystick -0.1", "axis HorizontalF -1", "wait 2");
+        Assert.True(Count("weapon") > 0);
+        Assert.Equal(90, Ship.transform.localEulerAngles.z, 1);
+        Assert.Equal(PlayerScript.borderSizeY, Ship.transform.position.y);
+        Run("axis HorizontalF 0", "axis HorizontalJoystick -1", "wait 1");
+        Assert.True(Ship.transform.position.y < PlayerScript.borderSizeY - 2);
+
+        var icon = GameObject.Find("ShotRestartImage").GetComponent<UnityEngine.UI.Image>();
+        Sprite before = icon.sprite;
+        Run("press NextWearpon");
+        Assert.NotEqual(before, icon.sprite);
+        Run("click nextPlayerWearpon");
+        Assert.Equal(before, icon.sprite);
+    }
+}
