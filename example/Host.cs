@@ -65,6 +65,7 @@ public static class Host
                 : ps.Select((p, i) => Convert.ChangeType(args[i], p.ParameterType, CultureInfo.InvariantCulture)).ToArray();
             try { chosen.Invoke(chosen.IsStatic ? null : target, values); }
             catch (TargetInvocationException e) { return "Exception in " + method + ": " + e.InnerException.Message; }
+            finally { EngineHost.EndOfFrame(); }
             return "";
         }
         return "nothing to click: " + method;

@@ -244,6 +244,12 @@ namespace UnityEngine
                 if (!co.done && co.startedFrame < frame && Time.time >= co.resumeAt) Advance(co);
             coroutines.RemoveAll(c => c.done);
             Input.EndFrame();
+            EndOfFrame();
+        }
+
+        /// <summary>The end of a frame: due destroys take effect, then a requested scene loads. A UI click ends with it too.</summary>
+        public static void EndOfFrame()
+        {
             for (int i = 0; i < pendingDestroys.Count; i++)
             {
                 if (pendingDestroys[i].at > Time.time) continue;

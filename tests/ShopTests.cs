@@ -18,3 +18,33 @@ public class ShopTests : GameTest
         Assert.Equal(100, PlayerPrefs.GetFloat("achievement_i_need_more_items"));
     }
 }
+
+public class ShopItemTests : GameTest
+{
+    [Fact]
+    public void AnUnlockedShipIsAppliedSavedAndFliesTheNextGame()
+    {
+        // Level index 3: ship 1 is unlocked, ship 2 (index 8) is not.
+        Saved(("xp", "450"), ("RateMe", 1));
+        Start();
+        Run("click openOrCloseShop", "wait 0.5");
+        Assert.Equal(0, GameObject.Find("shopBody").transform.localPosition.y);
+
+        Run("click showItemInfoForShip 2");
+        Assert.Equal("4 / 9 / (44%)", Label("ItemLevel").Replace("\n", " / "));
+        Assert.False(Game.applyButton.interactable);
+        Run("click showItemInfoForWearpon 1");
+        Assert.Equal("0.6 / + 0.09", Label("ItemBar3Value").Replace("\n", " / "));
+
+        Run("click showItemInfoForShip 1");
+        Assert.Equal("4", Label("ItemBar1Value"));
+        Assert.True(Game.applyButton.interactable);
+        Run("click selectShopItem", "click openOrCloseShop", "wait 0.5");
+        Assert.Equal(1, PlayerPrefs.GetInt("PlayerShipID"));
+        Assert.False(Active("shopMenu"));
+
+        Run("click startGame 0");
+        Assert.Equal(4f, Ship.playerSpeed);
+        Assert.Equal(Game.playerSkins[1], Ship.GetComponent<SpriteRenderer>().sprite);
+    }
+}
