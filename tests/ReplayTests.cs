@@ -30,3 +30,25 @@ public class ReplayTests : GameTest
         Assert.Contains(Shown, s => s.color.a == 0.7f);
     }
 }
+
+public class TimedReplayTests : GameTest
+{
+    [Fact]
+    public void TheReplayShowsTheKillsInTimeThenRestoresTheUi()
+    {
+        Saved(("GPGSingUp", 0));
+        Start(beta: true);
+        Run("click startGame 0", "click setGodMode", "wait 30", "click destroyMeteors", "wait 0.1", "click toMenu", "wait 1");
+        float last = Game.statistic.Max(s => s.Time);
+
+        Run("click applyCheat game replay", "wait 0.1");
+        Assert.False(Active("Canvas"));
+        Assert.False(Active("ObjectParent"));
+        Assert.True(Active("Statistic"));
+
+        Run("wait " + (last / 5 + 5.5f));
+        Assert.True(Active("Canvas"));
+        Assert.True(Active("ObjectParent"));
+        Assert.False(Active("Statistic"));
+    }
+}
