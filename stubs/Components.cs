@@ -16,10 +16,9 @@ namespace UnityEngine
         public AudioClip clip;
         public float volume = 1;
         public bool isPlaying;
-        public AudioClip lastOneShot;
         public void Play() => isPlaying = true;
         public void Stop() => isPlaying = false;
-        public void PlayOneShot(AudioClip oneShot, float volumeScale = 1) => lastOneShot = oneShot;
+        public void PlayOneShot(AudioClip oneShot, float volumeScale = 1) { }
     }
 
     public class Sprite : Object { }

@@ -25,7 +25,6 @@ namespace UnityEngine
         public static implicit operator bool(Object o) => o != null;
         public override bool Equals(object other) => other is Object o ? this == o : other is null && IsDead;
         public override int GetHashCode() => System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this);
-        public override string ToString() => name;
 
         public static void Destroy(Object obj, float delay = 0) => EngineHost.Destroy(obj, delay);
 
@@ -109,7 +108,6 @@ namespace UnityEngine
             position = world;
         }
         public Transform GetChild(int index) => children[index];
-        public int childCount => children.Count;
 
         public Vector3 position
         {

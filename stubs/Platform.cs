@@ -44,7 +44,7 @@ namespace UnityEngine
         public static int width = 1280, height = 720;
     }
 
-    public enum SystemLanguage { Russian, English, Ukrainian, Korean, Japanese, Finnish, Chinese, Unknown }
+    public enum SystemLanguage { Russian, English, Ukrainian, Unknown }
 
     public static class Application
     {
@@ -58,10 +58,6 @@ namespace UnityEngine
                     case "ru": return SystemLanguage.Russian;
                     case "en": return SystemLanguage.English;
                     case "uk": return SystemLanguage.Ukrainian;
-                    case "ko": return SystemLanguage.Korean;
-                    case "ja": return SystemLanguage.Japanese;
-                    case "fi": return SystemLanguage.Finnish;
-                    case "zh": return SystemLanguage.Chinese;
                     default: return SystemLanguage.Unknown;
                 }
             }
