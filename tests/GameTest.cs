@@ -21,7 +21,12 @@ public abstract class GameTest : IDisposable
 
     protected readonly string Data = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
 
-    protected GameTest() => Account("Tester");
+    protected GameTest()
+    {
+        Account("Tester");
+        // An English machine: AUTO picks English, and numbers print with a point.
+        System.Globalization.CultureInfo.CurrentCulture = System.Globalization.CultureInfo.CurrentUICulture = new System.Globalization.CultureInfo("en-US");
+    }
 
     public void Dispose()
     {
