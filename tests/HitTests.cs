@@ -64,5 +64,7 @@ public class HitTests : GameTest
         Assert.True(Ship == null);
         Assert.Equal(gameStates.menu, GameController.gameState);
         Assert.NotNull(GameObject.Find("explosion(Clone)"));
+        // The camera shakes around its rest position.
+        Assert.NotEqual(new Vector3(0, 0, -10), GameObject.Find("Main Camera").transform.position);
     }
 }
