@@ -29,16 +29,11 @@ public class ReplayTests : GameTest
         Assert.False(Active("Canvas"));
         Assert.Contains(Shown, s => s.color.a == 0.7f);
     }
-}
 
-public class TimedReplayTests : GameTest
-{
     [Fact]
     public void TheReplayShowsTheKillsInTimeThenRestoresTheUi()
     {
-        Saved(("GPGSingUp", 0));
-        Start(beta: true);
-        Run("click startGame 0", "click setGodMode", "wait 30", "click destroyMeteors", "wait 0.1", "click toMenu", "wait 1");
+        PlayAndRecord();
         float last = Game.statistic.Max(s => s.Time);
 
         Run("click applyCheat game replay", "wait 0.1");
