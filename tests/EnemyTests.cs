@@ -30,7 +30,7 @@ public class EnemyTests : GameTest
         Run("press Submit", "wait 0.1");
         var enemy = Place(Game.enemy[2], 5, 3).GetComponent<EnemyScript>();
         enemy.maxHealth = 20;
-        Place(Game.meteor.GetComponent<MeteorsScript>().bonus[3], 5, 3);
+        Place(Pickups[3], 5, 3);
         Run("wait 0.1");
         Vector3 frozenAt = enemy.transform.position;
 

@@ -61,7 +61,19 @@ public abstract class GameTest : IDisposable
     /// <summary>Typed command lines, as example/ reads them.</summary>
     protected static string Run(params string[] lines) => string.Concat(lines.Select(Host.Run));
 
+    /// <summary>Runs the lines and returns what the program printed meanwhile.</summary>
+    protected static string Printed(params string[] lines)
+    {
+        var output = new StringWriter();
+        Console.SetOut(output);
+        try { Run(lines); }
+        finally { Console.SetOut(new StreamWriter(Console.OpenStandardOutput()) { AutoFlush = true }); }
+        return output.ToString();
+    }
+
     protected static PlayerScript Ship => GameController.ps;
+    /// <summary>What a meteor may drop: bonusDoubleShot, bonusStar, bonusShield, iceCube.</summary>
+    protected static GameObject[] Pickups => Game.meteor.GetComponent<MeteorsScript>().bonus;
     protected static int Count(string tag) => GameObject.FindGameObjectsWithTag(tag).Length;
 
     /// <summary>Puts a copy of a prefab where the player meets it, as the spawners do.</summary>

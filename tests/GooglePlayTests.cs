@@ -76,11 +76,8 @@ public class GooglePlayTests : GameTest
         Assert.Equal(gameStates.messageOnGPGMenu, GameController.gameState);
         Assert.Equal("You must first sign in.", Label("MessageText"));
 
-        var output = new StringWriter();
-        System.Console.SetOut(output);
-        Run("click openOrCloseMessage", "click AuthenticateToGPG", "click showLeaderboardUI");
-        System.Console.SetOut(new StreamWriter(System.Console.OpenStandardOutput()) { AutoFlush = true });
-        Assert.Contains("Leaderboard LEADERBOARD_LEVEL_ID: 1", output.ToString());
+        string printed = Printed("click openOrCloseMessage", "click AuthenticateToGPG", "click showLeaderboardUI");
+        Assert.Contains("Leaderboard LEADERBOARD_LEVEL_ID: 1", printed);
         Assert.Equal(gameStates.GPGMenu, GameController.gameState);
     }
 

@@ -34,7 +34,7 @@ public class HitTests : GameTest
         Run("press Submit", "wait 0.1");
         MeteorsScript meteor = Meteor(3, 2);
         meteor.health = 20;
-        Place(Game.meteor.GetComponent<MeteorsScript>().bonus[3], 3, 2);
+        Place(Pickups[3], 3, 2);
         Run("wait 0.1");
         Assert.True(meteor.freezeTime > 0);
 

@@ -95,12 +95,9 @@ public class MessageTests : GameTest
         Run("click openOrCloseMessage Rate Google_Play");
         Assert.Equal("Google_Play", Label("MessageButton1Text"));
 
-        var output = new StringWriter();
-        System.Console.SetOut(output);
         // The button's On Click list closes the message, then calls messageButtonClick.
-        Run("click openOrCloseMessage", "click messageButtonClick");
-        System.Console.SetOut(new StreamWriter(System.Console.OpenStandardOutput()) { AutoFlush = true });
-        Assert.Contains("OpenURL https://play.google.com/store/apps/details?id=", output.ToString());
+        string printed = Printed("click openOrCloseMessage", "click messageButtonClick");
+        Assert.Contains("OpenURL https://play.google.com/store/apps/details?id=", printed);
         Assert.StartsWith("Many thanks, Tester!", Label("MessageText"));
         Assert.False(Active("MessageButton1"));
     }

@@ -3,8 +3,6 @@ using Xunit;
 
 public class PickupTests : GameTest
 {
-    static GameObject[] Pickups => Game.meteor.GetComponent<MeteorsScript>().bonus;
-
     void StartAtWaveOne()
     {
         Start();
