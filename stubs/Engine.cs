@@ -229,7 +229,7 @@ namespace UnityEngine
         {
             frame++;
             Time.Tick(FrameStep);
-            foreach (MonoBehaviour b in Behaviours().Where(b => !b.started && !b.destroyPending).ToList())
+            foreach (MonoBehaviour b in Behaviours().Where(b => !b.started).ToList())
             {
                 if (b.IsDead || b.destroyPending) continue;
                 b.started = true;
