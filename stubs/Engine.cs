@@ -197,7 +197,7 @@ namespace UnityEngine
 
         public static IEnumerable<GameObject> LiveObjects => objects.Where(o => o.live && !o.IsDead && o.activeInHierarchy);
 
-        /// <summary>Starts a fresh run: no objects, time at zero, the data folder and its saved prefs.</summary>
+        /// <summary>Starts a fresh run: no objects, time at zero, the data folder (created, as the engine's always exists) and its saved prefs.</summary>
         public static void Reset(string dataPath, int seed = 0)
         {
             objects.Clear(); coroutines.Clear(); pendingDestroys.Clear(); touching.Clear();
@@ -205,6 +205,7 @@ namespace UnityEngine
             Time.Reset(); Input.EndFrame(); Input.axes.Clear();
             Random.rng = new System.Random(seed);
             Application.persistentDataPath = dataPath;
+            System.IO.Directory.CreateDirectory(dataPath);
             PlayerPrefs.Load();
             Social.Active = null;
             GooglePlayGames.PlayGamesPlatform.instance = null;

@@ -51,7 +51,6 @@ namespace GooglePlayGames
         {
             var data = Load();
             change(data);
-            Directory.CreateDirectory(Application.persistentDataPath);
             File.WriteAllText(FilePath, JsonSerializer.Serialize(data));
         }
         static Dictionary<string, T> Entry<T>(Dictionary<string, Dictionary<string, T>> table, string key) =>

@@ -75,11 +75,7 @@ namespace UnityEngine
 
         internal static void Load() =>
             values = File.Exists(FilePath) ? JsonSerializer.Deserialize<Dictionary<string, string>>(File.ReadAllText(FilePath)) : new Dictionary<string, string>();
-        public static void Save()
-        {
-            Directory.CreateDirectory(Application.persistentDataPath);
-            File.WriteAllText(FilePath, JsonSerializer.Serialize(values));
-        }
+        public static void Save() => File.WriteAllText(FilePath, JsonSerializer.Serialize(values));
 
         static string Get(string key, char type) => values.TryGetValue(key, out string v) && v[0] == type ? v.Substring(1) : null;
         public static string GetString(string key, string defaultValue = "") => Get(key, 's') ?? defaultValue;

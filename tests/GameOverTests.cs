@@ -77,4 +77,15 @@ public class GameOverSummaryTests : GameTest
         Assert.Equal("", PlayerPrefs.GetString("xp"));
         Assert.Empty(GooglePlayGames.PlayGamesPlatform.Load().Scores);
     }
+
+    [Fact]
+    public void ASignedOutGameOverInANewDataFolderSavesTheGameThere()
+    {
+        Account(null);
+        Start();
+        Run("click openOrCloseMessage", "click startGame 0", "axis HorizontalF 1", "wait 20", "click toMenu", "wait 1");
+
+        Assert.Equal(gameStates.menu, GameController.gameState);
+        Assert.True(System.IO.File.Exists(System.IO.Path.Combine(Data, "savedLastGame.txt")));
+    }
 }
