@@ -181,14 +181,14 @@ public class PlayerScript : MonoBehaviour {
                 // move.
                 float speed = playerSpeed * (1 - (hookResistTime / maxHookResistTime));
                 currentSpeed = speed;
-                transform.Translate(direction * Time.deltaTime * speed);
+                transform.Translate(direction * Time.deltaTime * speed, Space.World);
                 lastMovement = direction;
                 // The ship faces its movement only when it is not aiming, so aiming input wins.
                 if (getAxisFireX() == 0 && getAxisFireY() == 0) Rotate(-x, y);
             } else {
                 // Without input the ship coasts along its last direction, losing 10% speed per
                 // frame.
-                transform.Translate(lastMovement * Time.deltaTime * currentSpeed);
+                transform.Translate(lastMovement * Time.deltaTime * currentSpeed, Space.World);
                 currentSpeed *= 0.9f;
             }
             transform.position = new Vector3(Mathf.Clamp(transform.position.x, -borderSizeX, borderSizeX),

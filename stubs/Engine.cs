@@ -124,13 +124,16 @@ namespace UnityEngine
             get { return new Vector3(0, 0, ((angle % 360) + 360) % 360); }
             set { angle = value.z; }
         }
-        public void Translate(Vector3 translation)
+        public void Translate(Vector3 translation, Space relativeTo = Space.Self)
         {
+            if (relativeTo == Space.World) { position = position + translation; return; }
             float rad = angle * Mathf.Deg2Rad, cos = Mathf.Cos(rad), sin = Mathf.Sin(rad);
             position = position + new Vector3(translation.x * cos - translation.y * sin, translation.x * sin + translation.y * cos, translation.z);
         }
         internal float WorldScale => Math.Max(Math.Abs(localScale.x), Math.Abs(localScale.y)) * (parentTransform == null ? 1 : parentTransform.WorldScale);
     }
+
+    public enum Space { World, Self }
 
     public class RectTransform : Transform
     {

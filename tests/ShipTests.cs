@@ -18,8 +18,10 @@ public class ShipTests : GameTest
         Assert.True(Count("weapon") > 0);
         Assert.Equal(90, Ship.transform.localEulerAngles.z, 1);
         Assert.Equal(PlayerScript.borderSizeY, Ship.transform.position.y);
-        Run("axis HorizontalF 0", "axis HorizontalJoystick -1", "wait 1");
-        Assert.True(Ship.transform.position.y < PlayerScript.borderSizeY - 2);
+        // Pushed right, the ship turns and moves right in the world's axes, not along its own.
+        Run("axis HorizontalF 0", "axis HorizontalJoystick 1", "wait 1");
+        Assert.True(Ship.transform.position.x > 2);
+        Assert.Equal(PlayerScript.borderSizeY, Ship.transform.position.y);
 
         var icon = GameObject.Find("ShotRestartImage").GetComponent<UnityEngine.UI.Image>();
         Sprite before = icon.sprite;
