@@ -1375,7 +1375,7 @@ public class GameController : MonoBehaviour
                 applyButton.interactable = shipSkinSelected != ID;
             }
             else {
-                lvlText.text = String.Format("{0} / {1}\n({2}%)", (playerLevel + 1), (playerLevelForShip[ID] + 1), Math.Round(playerXpInShop,2) * 100);
+                lvlText.text = String.Format("{0} / {1}\n({2}%)", (playerLevel + 1), (playerLevelForShip[ID] + 1), Math.Round(playerXpInShop * 100));
                 lvlProgressBar.GetComponent<Image>().color = itemDisabled;
                 applyButton.interactable = false;
             }
@@ -1397,7 +1397,7 @@ public class GameController : MonoBehaviour
                 lvlProgressBar.GetComponent<Image>().color = itemEnabled;
             }
             else {
-                lvlText.text = String.Format("{0} / {1}\n({2}%)", (playerLevel + 1), (playerLevelForWearpons[ID] + 1), Math.Round(playerXpInShop, 2) * 100);
+                lvlText.text = String.Format("{0} / {1}\n({2}%)", (playerLevel + 1), (playerLevelForWearpons[ID] + 1), Math.Round(playerXpInShop * 100));
                 lvlProgressBar.GetComponent<Image>().color = itemDisabled;
             }
             applyButton.interactable = false;

@@ -24,17 +24,17 @@ public class ShopItemTests : GameTest
     [Fact]
     public void AnUnlockedShipIsAppliedSavedAndFliesTheNextGame()
     {
-        // Level index 3: ship 1 is unlocked, ship 2 (index 8) is not.
-        Saved(("xp", "450"), ("RateMe", 1));
+        // Level index 4: ship 1 is unlocked, ship 2 (index 8) is not.
+        Saved(("xp", "600"), ("RateMe", 1));
         Start();
         Run("click openOrCloseShop", "wait 0.5");
         Assert.Equal(0, GameObject.Find("shopBody").transform.localPosition.y);
 
         Run("click showItemInfoForShip 2");
-        Assert.Equal("4 / 9 / (44%)", Label("ItemLevel").Replace("\n", " / "));
+        Assert.Equal("5 / 9 / (56%)", Label("ItemLevel").Replace("\n", " / "));
         Assert.False(Game.applyButton.interactable);
         Run("click showItemInfoForWearpon 1");
-        Assert.Equal("0.6 / + 0.09", Label("ItemBar3Value").Replace("\n", " / "));
+        Assert.Equal("0.6 / + 0.12", Label("ItemBar3Value").Replace("\n", " / "));
 
         Run("click showItemInfoForShip 1");
         Assert.Equal("4", Label("ItemBar1Value"));
