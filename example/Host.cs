@@ -50,8 +50,23 @@ public static class Host
 
     static float Number(string word) => float.Parse(word, CultureInfo.InvariantCulture);
 
-    /// <summary>Calls the public method of that name on the live component that has it, as a button or input field does.</summary>
+    /// <summary>
+    /// A button that calls the method, while one is on screen and interactable: its On Click list runs, in order. A method that
+    /// no button calls (an input field's, or a call of the scripts) answers in any state.
+    /// </summary>
     static string Click(string method, string[] args, string text)
+    {
+        var buttons = Scenes.ButtonCalls.Keys.Where(b => Scenes.ButtonCalls[b].Contains(method)).ToList();
+        if (buttons.Count == 0) return Call(method, args, text);
+        var shown = buttons.Where(b => b != null && b.gameObject.activeInHierarchy).OrderBy(b => Scenes.ButtonCalls[b].Length).ToList();
+        if (shown.Count == 0) return "no " + method + " button on screen";
+        Button button = shown.FirstOrDefault(b => b.interactable);
+        if (button == null) return "the " + method + " button is disabled";
+        return string.Concat(Scenes.ButtonCalls[button].Select(m => m == method ? Call(m, args, text) : Call(m, new string[0], "")));
+    }
+
+    /// <summary>Calls the public method of that name on the live component that has it.</summary>
+    static string Call(string method, string[] args, string text)
     {
         foreach (MonoBehaviour target in EngineHost.LiveObjects.SelectMany(o => o.GetComponents<MonoBehaviour>()))
         {

@@ -10,6 +10,8 @@ public static class Scenes
 {
     /// <summary>What each settings slider calls when it is dragged, as its On Value Changed list would.</summary>
     public static readonly Dictionary<Slider, Action> SliderHandlers = new Dictionary<Slider, Action>();
+    /// <summary>What each button calls when it is clicked, in order, as its On Click list would.</summary>
+    public static readonly Dictionary<Button, string[]> ButtonCalls = new Dictionary<Button, string[]>();
 
     static GameObject Obj(string name, Transform parent = null, string tag = "Untagged", bool ui = false)
     {
@@ -22,6 +24,9 @@ public static class Scenes
     static Text Label(string name, Transform parent, string text = "") { var t = Add<Text>(Obj(name, parent, ui: true)); t.text = text; return t; }
     static Image Picture(string name, Transform parent) => Add<Image>(Obj(name, parent, ui: true));
     static GameObject Panel(string name, Transform parent, bool active = false) { var p = Obj(name, parent, ui: true); p.SetActive(active); return p; }
+    static Button Calls(GameObject go, params string[] methods) { var b = Add<Button>(go); ButtonCalls[b] = methods; return b; }
+    /// <summary>One button a method, named after it.</summary>
+    static void Buttons(Transform parent, params string[] methods) { foreach (string m in methods) Calls(Obj(m + "Button", parent, ui: true), m); }
     static Sprite Art(string name) => new Sprite { name = name };
     static Sprite[] Arts(string name, int count) => Enumerable.Range(0, count).Select(i => Art(name + i)).ToArray();
     static AudioClip Sound(string name, float length = 0.5f) => new AudioClip { name = name, length = length };
@@ -112,6 +117,7 @@ public static class Scenes
     public static void Game()
     {
         SliderHandlers.Clear();
+        ButtonCalls.Clear();
         // Prefabs
         var explosion = Obj("explosion");
         Add<SpriteRenderer>(explosion).sprite = Art("explosion");
@@ -193,6 +199,7 @@ public static class Scenes
         var startLabel = Label("StartGameLabel", menuBody.transform);
         var infiniteLabel = Label("InfiniteModeLabel", menuBody.transform);
         var logInLabel = Label("LogInLabel", menuBody.transform);
+        Buttons(menuBody.transform, "startGame", "openOrCloseShop", "openOrCloseSettings", "openOrCloseGPGMenu", "quit");
 
         var statBody = Obj("StatBody", canvas, ui: true);
         gc.statBody = (RectTransform)statBody.transform;
@@ -224,9 +231,9 @@ public static class Scenes
         Add<Image>(lvl);
         gc.lvlProgressBar = (RectTransform)lvl.transform;
         gc.lvlText = Label("ItemLevel", shopBody);
-        gc.applyButton = Add<Button>(Obj("ApplyButton", shopBody, ui: true));
-        gc.ShopItemsShips = Enumerable.Range(0, 3).Select(i => Add<Button>(Obj("ShipItem" + i, shopBody, ui: true))).ToArray();
-        gc.ShopItemsWearpons = Enumerable.Range(0, 3).Select(i => Add<Button>(Obj("WeaponItem" + i, shopBody, ui: true))).ToArray();
+        gc.applyButton = Calls(Obj("ApplyButton", shopBody, ui: true), "selectShopItem");
+        gc.ShopItemsShips = Enumerable.Range(0, 3).Select(i => Calls(Obj("ShipItem" + i, shopBody, ui: true), "showItemInfoForShip")).ToArray();
+        gc.ShopItemsWearpons = Enumerable.Range(0, 3).Select(i => Calls(Obj("WeaponItem" + i, shopBody, ui: true), "showItemInfoForWearpon")).ToArray();
         gc.EverydayBonusPanel = Panel("EverydayBonusPanel", shopBody);
         var bonusLabel = Label("DailyBonusLabel", gc.EverydayBonusPanel.transform);
         gc.EverydayBonusText = Label("EverydayBonusText", gc.EverydayBonusPanel.transform);
@@ -241,19 +248,24 @@ public static class Scenes
         // Panels
         gc.messageBotton = Panel("MessagePanel", canvas);
         gc.messageText = Label("MessageText", gc.messageBotton.transform);
+        Buttons(gc.messageBotton.transform, "openOrCloseMessage");
         gc.messageButton1 = Panel("MessageButton1", gc.messageBotton.transform);
         Label("MessageButton1Text", gc.messageButton1.transform);
+        Calls(gc.messageButton1, "openOrCloseMessage", "messageButtonClick");
         gc.GPGMenuButtom = Panel("GPGMenu", canvas);
-        Picture("ButtonLedearBoard", gc.GPGMenuButtom.transform);
-        Picture("ButtonAchivments", gc.GPGMenuButtom.transform);
+        Calls(Picture("ButtonLedearBoard", gc.GPGMenuButtom.transform).gameObject, "showLeaderboardUI");
+        Calls(Picture("ButtonAchivments", gc.GPGMenuButtom.transform).gameObject, "showAchievementsUI");
         gc.ButtonLogin = Picture("ButtonLogin", gc.GPGMenuButtom.transform);
+        Calls(gc.ButtonLogin.gameObject, "AuthenticateToGPG");
         gc.ButtonSync = Picture("ButtonSync", gc.GPGMenuButtom.transform);
+        Calls(gc.ButtonSync.gameObject, "GetBackUp");
         gc.UserAvatar = Picture("UserAvatar", gc.GPGMenuButtom.transform);
         gc.UserName = Label("UserName", gc.GPGMenuButtom.transform);
         gc.GPGGuestName = "Guest";
         gc.GPGGuestAvatar = Art("guest");
         gc.PauseButtom = Panel("PausePanel", canvas);
         Label("PauseLabel", gc.PauseButtom.transform, "PAUSE");
+        Buttons(gc.PauseButtom.transform, "openOrClosePause");
         gc.SettingsButtom = Panel("SettingsPanel", canvas);
         Slider Volume(string name, Action handler)
         {
@@ -270,8 +282,11 @@ public static class Scenes
         gc.CounterBossHPProgressBar = (RectTransform)Obj("BossHPBar", bossHP.transform, ui: true).transform;
         var cheats = Panel("CheatPanel", canvas);
         Label("CheatLabel", cheats.transform, "CHEATS");
+        Buttons(cheats.transform, "debug", "destroyEnemys", "destroyMeteors", "onOffAutoFire", "setSpeed", "setGodMode", "setDoubleShotBonus");
         gc.betaOnly = new[] { cheats };
-        gc.hideWithGameOver = new[] { shotRestart, Panel("GamePanel", canvas) };
+        var gamePanel = Panel("GamePanel", canvas);
+        Buttons(gamePanel.transform, "openOrClosePause", "nextPlayerWearpon", "toMenu");
+        gc.hideWithGameOver = new[] { shotRestart, gamePanel };
         translater.texts = new[] { startLabel, logInLabel, bossLabel, infiniteLabel, bonusLabel };
 
         // Game data

@@ -98,4 +98,13 @@ public class CheatButtonTests : GameTest
         Run("click setDoubleShotBonus");
         Assert.Equal(0, Ship.doubleShotTime);
     }
+
+    [Fact]
+    public void OutsideABetaBuildTheCheatButtonsAreHiddenAndDoNothing()
+    {
+        Start();
+        Run("click startGame 0", "click setGodMode");
+        Assert.False(Active("CheatPanel"));
+        Assert.Equal(100, Ship.live);
+    }
 }

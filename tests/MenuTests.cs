@@ -23,7 +23,7 @@ public class PauseTests : GameTest
         Run("click openOrCloseSettings", "press Escape");
         Assert.Equal(gameStates.menu, GameController.gameState);
         Assert.False(Active("SettingsPanel"));
-        Run("click openOrCloseMessage hello", "press Escape");
+        Run("click startGame 1", "press Escape");
         Assert.Equal(gameStates.menu, GameController.gameState);
         Assert.False(Active("MessagePanel"));
 
@@ -78,9 +78,9 @@ public class MessageTests : GameTest
     public void TheMessageOpensOverAPanelAndClosesBackToIt(string open, gameStates over, gameStates back)
     {
         Start();
-        Run(open, "click openOrCloseMessage Hello");
+        Run(open, "click applyCheat xp help");
         Assert.Equal(over, GameController.gameState);
-        Assert.Equal("Hello", Label("MessageText"));
+        Assert.Equal(Translater.CHEATHelpXp, Label("MessageText"));
         Assert.False(Active("MessageButton1"));
 
         Run("click openOrCloseMessage");
@@ -91,12 +91,13 @@ public class MessageTests : GameTest
     [Fact]
     public void TheRatePromptButtonOpensTheStorePageAndThanks()
     {
+        // Level 7 at the start: the rate prompt.
+        Saved(("xp", "1100"));
         Start();
-        Run("click openOrCloseMessage Rate Google_Play");
-        Assert.Equal("Google_Play", Label("MessageButton1Text"));
+        Assert.Equal("Google Play", Label("MessageButton1Text"));
 
         // The button's On Click list closes the message, then calls messageButtonClick.
-        string printed = Printed("click openOrCloseMessage", "click messageButtonClick");
+        string printed = Printed("click messageButtonClick");
         Assert.Contains("OpenURL https://play.google.com/store/apps/details?id=", printed);
         Assert.StartsWith("Many thanks, Tester!", Label("MessageText"));
         Assert.False(Active("MessageButton1"));

@@ -33,6 +33,8 @@ public class ShopItemTests : GameTest
         Run("click showItemInfoForShip 2");
         Assert.Equal("5 / 9 / (56%)", Label("ItemLevel").Replace("\n", " / "));
         Assert.False(Game.applyButton.interactable);
+        Run("click selectShopItem");
+        Assert.Equal(0, PlayerPrefs.GetInt("PlayerShipID"));
         Run("click showItemInfoForWearpon 1");
         Assert.Equal("0.6 / + 0.12", Label("ItemBar3Value").Replace("\n", " / "));
 
