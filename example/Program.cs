@@ -11,7 +11,8 @@ public static class Program
         if (Environment.GetEnvironmentVariable(GooglePlayGames.PlayGamesPlatform.AccountVariable) == null)
             Environment.SetEnvironmentVariable(GooglePlayGames.PlayGamesPlatform.AccountVariable, "Player");
         GameController.BETAVERSION = args.Contains("--beta");
-        Host.Start(args.FirstOrDefault(a => a != "--beta") ?? "data");
+        // Two frames: scene 0 is built, then its Start runs; the first lines see the splash.
+        Host.Start(args.FirstOrDefault(a => a != "--beta") ?? "data", 2 * EngineHost.FrameStep);
         string line;
         while (!EngineHost.QuitRequested && (line = Console.ReadLine()) != null)
         {
