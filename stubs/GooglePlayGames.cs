@@ -78,11 +78,13 @@ namespace GooglePlayGames
                 .Select(s => (IScore)new Score { userID = s.Key, value = s.Value }).ToArray());
         public void ShowLeaderboardUI()
         {
+            Console.WriteLine("Leaderboards of " + user.userName);
             foreach (var board in Load().Scores.Where(b => b.Value.ContainsKey(user.id)))
                 Console.WriteLine("Leaderboard " + board.Key + ": " + board.Value[user.id]);
         }
         public void ShowAchievementsUI()
         {
+            Console.WriteLine("Achievements of " + user.userName);
             foreach (var a in Load().Achievements.GetValueOrDefault(user.id, new Dictionary<string, double>()))
                 Console.WriteLine("Achievement " + a.Key + ": " + a.Value + "%");
         }
