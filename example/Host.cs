@@ -89,11 +89,49 @@ public static class Host
     public static string Show()
     {
         var s = new StringBuilder();
-        s.AppendLine("state " + GameController.gameState + ", mode " + GameController.gameMode);
+        GameController gc = GameObject.Find("Main Camera")?.GetComponent<GameController>();
+        s.AppendLine(gc == null ? "splash" : "state " + GameController.gameState + ", mode " + GameController.gameMode);
         foreach (Text t in EngineHost.LiveObjects.Select(o => o.GetComponent<Text>()).Where(t => t != null && t.enabled))
-            s.AppendLine(t.name + ": " + t.text.Replace("\n", " / "));
+            s.AppendLine(t.name + Icon(t) + ": " + t.text.Replace("\n", " / "));
+        PlayerScript ship = GameController.ps;
+        if (ship != null && ship.gameObject.activeInHierarchy) s.AppendLine(Ship(ship));
+        if (gc != null)
+            s.AppendLine(gc.CounterBossHPAnim.GetBool("Open") ? F("boss bar open, fill {0:0.00}", gc.CounterBossHPProgressBar.anchorMax.x) : "boss bar closed");
+        foreach (Slider slider in Scenes.SliderHandlers.Keys.Where(v => v != null && v.gameObject.activeInHierarchy))
+            s.AppendLine(F("{0} {1:0.00}", slider.name, slider.value));
+        MainCameraScript music = GameObject.Find("Music")?.GetComponent<MainCameraScript>();
+        if (music != null)
+        {
+            AudioSource player = music.GetComponent<AudioSource>();
+            s.AppendLine(F("music {0} at {1:0.00}, sounds at {2:0.00}, background {3}", player.isPlaying ? player.clip?.name : "off", player.volume, music.soundSource.volume, music.bg.material?.name));
+        }
+        string[] disabled = Scenes.ButtonCalls.Keys.Where(b => b != null && b.gameObject.activeInHierarchy && !b.interactable).Select(b => b.name).ToArray();
+        if (disabled.Length > 0) s.AppendLine("disabled: " + string.Join(", ", disabled));
         s.AppendLine(string.Format("enemies {0}, meteors {1}, pickups {2}", Count("enemy"), Count("meteor"), Count("bonus")));
         return s.ToString();
+    }
+
+    static string F(string format, params object[] args) => string.Format(CultureInfo.InvariantCulture, format, args);
+
+    /// <summary>A value label beside an icon (child 1 beside child 0's image) says what it counts: the icon's sprite.</summary>
+    static string Icon(Text t)
+    {
+        Transform row = t.transform.parent;
+        if (row == null || row.GetChild(0) == t.transform || row.GetChild(1) != t.transform) return "";
+        Sprite icon = row.GetChild(0).GetComponent<Image>()?.sprite;
+        return icon == null ? "" : " " + icon.name;
+    }
+
+    /// <summary>The ship: where it is and faces, its weapon, its colour when not white, the hook while one holds it.</summary>
+    static string Ship(PlayerScript ship)
+    {
+        int weapon = ship.shotRestartImage == null ? 0 : Array.IndexOf(ship.wearponIcons, ship.shotRestartImage.sprite);
+        string line = F("ship at ({0:0.00}, {1:0.00}) facing {2:0}, weapon {3} of {4}", ship.transform.position.x, ship.transform.position.y,
+            ship.transform.localEulerAngles.z, weapon + 1, ship.laserAccess);
+        Color c = ship.GetComponent<SpriteRenderer>().color;
+        if (c != Color.white) line += F(", colour ({0:0.##}, {1:0.##}, {2:0.##})", c.r, c.g, c.b);
+        Sprite hook = ship.transform.GetChild(0).GetComponent<SpriteRenderer>().sprite;
+        return hook == null ? line : line + ", hook " + hook.name;
     }
 
     static int Count(string tag) => GameObject.FindGameObjectsWithTag(tag).Length;
