@@ -58,7 +58,7 @@ public static class Host
     {
         var buttons = Scenes.ButtonCalls.Keys.Where(b => Scenes.ButtonCalls[b].Contains(method)).ToList();
         if (buttons.Count == 0) return Call(method, args, text);
-        var shown = buttons.Where(b => b != null && b.gameObject.activeInHierarchy).OrderBy(b => Scenes.ButtonCalls[b].Length).ToList();
+        var shown = buttons.Where(OnScreen).OrderBy(b => Scenes.ButtonCalls[b].Length).ToList();
         if (shown.Count == 0) return "no " + method + " button on screen";
         Button button = shown.FirstOrDefault(b => b.interactable);
         if (button == null) return "the " + method + " button is disabled";
@@ -97,7 +97,7 @@ public static class Host
         if (ship != null && ship.gameObject.activeInHierarchy) s.AppendLine(Ship(ship));
         if (gc != null)
             s.AppendLine(gc.CounterBossHPAnim.GetBool("Open") ? F("boss bar open, fill {0:0.00}", gc.CounterBossHPProgressBar.anchorMax.x) : "boss bar closed");
-        foreach (Slider slider in Scenes.SliderHandlers.Keys.Where(v => v != null && v.gameObject.activeInHierarchy))
+        foreach (Slider slider in Scenes.SliderHandlers.Keys.Where(OnScreen))
             s.AppendLine(F("{0} {1:0.00}", slider.name, slider.value));
         MainCameraScript music = GameObject.Find("Music")?.GetComponent<MainCameraScript>();
         if (music != null)
@@ -105,11 +105,13 @@ public static class Host
             AudioSource player = music.GetComponent<AudioSource>();
             s.AppendLine(F("music {0} at {1:0.00}, sounds at {2:0.00}, background {3}", player.isPlaying ? player.clip?.name : "off", player.volume, music.soundSource.volume, music.bg.material?.name));
         }
-        string[] disabled = Scenes.ButtonCalls.Keys.Where(b => b != null && b.gameObject.activeInHierarchy && !b.interactable).Select(b => b.name).ToArray();
+        string[] disabled = Scenes.ButtonCalls.Keys.Where(b => OnScreen(b) && !b.interactable).Select(b => b.name).ToArray();
         if (disabled.Length > 0) s.AppendLine("disabled: " + string.Join(", ", disabled));
         s.AppendLine(string.Format("enemies {0}, meteors {1}, pickups {2}", Count("enemy"), Count("meteor"), Count("bonus")));
         return s.ToString();
     }
+
+    static bool OnScreen(Component c) => c != null && c.gameObject.activeInHierarchy;
 
     static string F(string format, params object[] args) => string.Format(CultureInfo.InvariantCulture, format, args);
 
