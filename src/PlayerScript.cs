@@ -213,7 +213,7 @@ public class PlayerScript : MonoBehaviour {
                 // facing, one on each side of the nose.
                 float x = transform.position.x + Mathf.Cos((transform.localEulerAngles.z - 115) * Mathf.Deg2Rad) * -0.1f;
                 float y = transform.position.y + Mathf.Sin((transform.localEulerAngles.z - 115) * Mathf.Deg2Rad) * -0.1f;
-                Instantiate(laser[fireType], new Vector3(x, y, 0), transform.rotation, GameController.objectParent);
+                Instantiate(laser[fireType], new Vector3(x, y, 0), transform.rotation, GameController.objectParent).GetComponent<LaserScript>().damage = damage[fireType];
                 x = transform.position.x + Mathf.Cos((transform.localEulerAngles.z - 65) * Mathf.Deg2Rad) * -0.1f;
                 y = transform.position.y + Mathf.Sin((transform.localEulerAngles.z - 65) * Mathf.Deg2Rad) * -0.1f;
                 Transform t = Instantiate(laser[fireType], new Vector3(x, y, 0), transform.rotation, GameController.objectParent);

@@ -29,5 +29,13 @@ public class ShipTests : GameTest
         Assert.NotEqual(before, icon.sprite);
         Run("click nextPlayerWearpon");
         Assert.Equal(before, icon.sprite);
+
+        // With the double shot both lasers carry the weapon's damage at this level (a rare one doubles it).
+        Place(Pickups[0], Ship.transform.position.x, Ship.transform.position.y);
+        Run("wait 3", "axis HorizontalF 1", "wait 0.1");
+        var lasers = GameObject.FindGameObjectsWithTag("weapon");
+        float damage = Ship.damage[Field<int>(Ship, "fireType")];
+        Assert.True(lasers.Length >= 2);
+        Assert.All(lasers, laser => Assert.Contains(laser.GetComponent<LaserScript>().damage, new[] { damage, damage * 2 }));
     }
 }
