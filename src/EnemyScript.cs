@@ -70,6 +70,9 @@ public class EnemyScript : MonoBehaviour {
 	}
 
 	public void Kill(){
+		// A second hit in the same physics step finds the enemy already killed.
+		if(!enabled) return;
+		enabled = false;
 		if(GameController.ps != null){
 			GameController.ps.subHook(gameObject);
 		}

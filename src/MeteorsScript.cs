@@ -85,6 +85,9 @@ public class MeteorsScript : MonoBehaviour {
 	}
 
 	public void Kill(bool getScores = true){
+		// A second hit in the same physics step finds the meteor already killed.
+		if(!enabled) return;
+		enabled = false;
 		if(explosion){
 			//Instantiate explode
 			Destroy(Instantiate(explosion, transform.position, transform.rotation, GameController.objectParent).gameObject, 2);

@@ -28,6 +28,25 @@ public class HitTests : GameTest
     }
 
     [Fact]
+    public void TwoLasersInOneStepKillAMeteorOrAnEnemyOnce()
+    {
+        Start();
+        Run("press Submit", "wait 0.1");
+        MeteorsScript meteor = Meteor(3, 2);
+        var enemy = Place(Game.enemy[0], -3, 2).GetComponent<EnemyScript>();
+        Run("wait 0.1");
+        meteor.health = enemy.health = 0.5f;
+        foreach (Vector3 at in new[] { meteor.transform.position, enemy.transform.position })
+        {
+            Place(Ship.laser[0], at.x, at.y);
+            Place(Ship.laser[0], at.x, at.y);
+        }
+        Run("wait 0.05");
+        Assert.Equal(1u, Game.statValues["destroyMeteors"]);
+        Assert.Equal(1u, Game.statValues["kiledEnemys0"]);
+    }
+
+    [Fact]
     public void AFrozenMeteorTakesFiveTimesTheDamage()
     {
         Start();
