@@ -1517,7 +1517,7 @@ public class GameController : MonoBehaviour
                         {
                             if (item.userID == Social.localUser.id)
                             {
-                                playerXp = item.value;
+                                playerXp = Math.Max(playerXp, item.value);
                                 PlayerPrefs.SetString("xp", playerXp.ToString());
                                 log("Бэкап XP: УДАЧНО");
                             }
@@ -1532,7 +1532,7 @@ public class GameController : MonoBehaviour
                         {
                             if (item.userID == Social.localUser.id)
                             {
-                                recordInNormalMode = Convert.ToInt32(item.value);
+                                recordInNormalMode = Math.Max(recordInNormalMode, Convert.ToInt32(item.value));
                                 PlayerPrefs.SetInt("recordInNormalMode", recordInNormalMode);
                                 log("Бэкап рекорда в нормальном режиме: УДАЧНО");
                             }
@@ -1547,7 +1547,7 @@ public class GameController : MonoBehaviour
                         {
                             if (item.userID == Social.localUser.id)
                             {
-                                recordInInfinityMode = Convert.ToInt32(item.value);
+                                recordInInfinityMode = Math.Max(recordInInfinityMode, Convert.ToInt32(item.value));
                                 PlayerPrefs.SetInt("recordInInfinityMode", recordInInfinityMode);
                                 log("Бэкап рекорда в бесконечном режиме: УДАЧНО");
                             }

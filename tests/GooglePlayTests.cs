@@ -64,6 +64,13 @@ public class GooglePlayTests : GameTest
         Assert.Equal(xp, PlayerPrefs.GetString("xp"));
         Assert.Equal(record, PlayerPrefs.GetInt("recordInInfinityMode"));
         Assert.Equal("Level 10", Label("levelCounter"));
+
+        // Played offline past the leaderboard before the first sign-in: the higher local XP stays.
+        File.Delete(Path.Combine(Data, "playerprefs.json"));
+        Saved(("xp", "9000"), ("RateMe", 1));
+        Start();
+        Assert.Equal("9000", PlayerPrefs.GetString("xp"));
+        Assert.Equal(record, PlayerPrefs.GetInt("recordInInfinityMode"));
     }
 
     [Fact]
