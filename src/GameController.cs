@@ -292,7 +292,7 @@ public class GameController : MonoBehaviour
                     break;
             }
             #endregion
-        } catch { };
+        } catch { log(Translater.CHEATCommandInvalid, true); };
     }
     void Start()
     {
@@ -867,7 +867,7 @@ public class GameController : MonoBehaviour
         try
         {
             // Only sends a value above the last one saved in PlayerPrefs under scoreName; the
-            // saved value is updated right away, before the callback says whether the send worked.
+            // saved value is updated once the callback says the send worked.
             if (Social.localUser.authenticated && score > 0 && score > PlayerPrefs.GetFloat(scoreName, 0))
             {
                 Social.ReportScore(score, scoreID, (bool success) =>
@@ -875,13 +875,13 @@ public class GameController : MonoBehaviour
                     if (success)
                     {
                         log("Счёт \"" + scoreName + "\" записан (" + score + ")");
+                        PlayerPrefs.SetFloat(scoreName, score);
                     }
                     else
                     {
                         log("Ошибка записи счёта \"" + scoreName + "\"", true);
                     }
                 });
-                PlayerPrefs.SetFloat(scoreName, score);
             }
         }
         catch(Exception e)
@@ -901,13 +901,13 @@ public class GameController : MonoBehaviour
                         if (success)
                         {
                             log("Прогресс \"" + progressName + "\" записан (" + progress + "%)");
+                            PlayerPrefs.SetFloat(progressName, progress);
                         }
                         else
                         {
                             log("Ошибка записи прогресса \"" + progressName + "\"", true);
                         }
                     });
-                PlayerPrefs.SetFloat(progressName, progress);
             }
         }
         catch (Exception e)
@@ -997,10 +997,9 @@ public class GameController : MonoBehaviour
             SCStandart.stopGame();
             if (!BETAVERSION)
             {
-                // The leaderboard receives the total from before this session is added, so it lags
-                // by one session.
-                ReportScore("LEADERBOARD_DESTROYED_ENEMYS_NORMAL_MODE_ID", playerDestroyerEnemysInNormalMode, "leaderboard_destroyed_enemys_normal_mode");
+                // The leaderboard receives the total with this session's kills added.
                 playerDestroyerEnemysInNormalMode += KilledEnemyInSession;
+                ReportScore("LEADERBOARD_DESTROYED_ENEMYS_NORMAL_MODE_ID", playerDestroyerEnemysInNormalMode, "leaderboard_destroyed_enemys_normal_mode");
                 PlayerPrefs.SetString("playerDestroyerEnemysInNormalMode", playerDestroyerEnemysInNormalMode.ToString());
                 ReportEvent("EVENT_SCORED_POINTS_STANDART_MODE_ID", Mathf.CeilToInt(score), "event_scored_points_standart_mode");
                 ReportEvent("EVENT_KILLED_THE_OPPONENTS_STANDART_MODE_ID", KilledEnemyInSession, "event_killed_the_opponents_standart_mode");
@@ -1025,8 +1024,8 @@ public class GameController : MonoBehaviour
             SCOneWave.stopGame();
             if (!BETAVERSION)
             {
-                ReportScore("LEADERBOARD_DESTROYED_ENEMYS_INFINITE_MODE_ID", playerDestroyerEnemysInInfinityMode, "leaderboard_destroyed_enemys_infinite_mode");
                 playerDestroyerEnemysInInfinityMode += KilledEnemyInSession;
+                ReportScore("LEADERBOARD_DESTROYED_ENEMYS_INFINITE_MODE_ID", playerDestroyerEnemysInInfinityMode, "leaderboard_destroyed_enemys_infinite_mode");
                 PlayerPrefs.SetString("playerDestroyerEnemysInInfinityMode", playerDestroyerEnemysInInfinityMode.ToString());
                 ReportEvent("EVENT_SCORED_POINTS_ONEWAVE_MODE_ID", Mathf.CeilToInt(score), "event_scored_points_onewave_mode");
                 ReportEvent("EVENT_KILLED_THE_OPPONENTS_ONEWAVE_MODE_ID", KilledEnemyInSession, "event_killed_the_opponents_onewave_mode");
@@ -1507,8 +1506,8 @@ public class GameController : MonoBehaviour
             if (Social.localUser.authenticated)
             {
                 ButtonSync.color = new Color(0.78f, 0.59f, 0);
-                // LoadScores is asynchronous, so the level is recomputed and the button reset
-                // before any restored value arrives.
+                // LoadScores is asynchronous, so the level is recomputed again when the XP arrives;
+                // the button is reset before any restored value arrives.
                 Social.LoadScores("LEADERBOARD_XP_ID", scores =>
                 {
                     if (scores.Length > 0)
@@ -1520,6 +1519,7 @@ public class GameController : MonoBehaviour
                                 playerXp = Math.Max(playerXp, item.value);
                                 PlayerPrefs.SetString("xp", playerXp.ToString());
                                 log("Бэкап XP: УДАЧНО");
+                                getPlayerLevel();
                             }
                         }
                     }
