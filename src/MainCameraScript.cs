@@ -25,7 +25,7 @@ public class MainCameraScript : MonoBehaviour{
 	
 	//Сменить бекграунд
 	public void newBackgroundSkin () {
-		bg.material = materials[Random.Range(0, materials.Length - 1)];
+		bg.material = materials[Random.Range(0, materials.Length)];
 	}
 
 	//Каждый фрейм
