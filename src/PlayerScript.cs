@@ -76,7 +76,7 @@ public class PlayerScript : MonoBehaviour {
             if (hookParents.Count > 0 && hookResistTime < maxHookResistTime) {
                 // Each attached hook adds its own rate, so two hooks fill hookResistTime twice as
                 // fast; it stops growing once it reaches maxHookResistTime.
-                hookResistTime += Time.deltaTime * hookParents.Count;
+                hookResistTime = Mathf.Clamp(hookResistTime + Time.deltaTime * hookParents.Count, 0, maxHookResistTime);
                 float hookHealth = hookResistTime / maxHookResistTime;
                 // Sprite stage follows the fill fraction; values exactly at 0.33 or 0.66 match no
                 // branch and keep the previous sprite.
@@ -100,9 +100,7 @@ public class PlayerScript : MonoBehaviour {
                 hookRotate -= Time.deltaTime * 50;
                 if (hookRotate <= -360) hookRotate += 360;
             }
-            // transform.rotation.z is a quaternion component, not degrees, so the hook's spin
-            // barely follows the ship's facing.
-            hook.transform.rotation = Quaternion.Euler(new Vector3(0, 0, hookRotate - transform.rotation.z));
+            hook.transform.rotation = Quaternion.Euler(new Vector3(0, 0, hookRotate - transform.localEulerAngles.z));
             Movement();
             //Бонусы
             if (doubleShotTime > 0) doubleShotTime -= Time.deltaTime;
