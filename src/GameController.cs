@@ -809,9 +809,8 @@ public class GameController : MonoBehaviour
             randDistance = UnityEngine.Random.Range(10, 25);
         }
         float dirX = UnityEngine.Random.Range(0, 360);
-        // 0.017453292 is π/180, converting degrees to radians.
-        float Y = transform.position.y + Mathf.Sin(dirX * 0.017453292f) * randDistance;
-        float X = transform.position.x + Mathf.Cos(dirX * 0.017453292f) * randDistance;
+        float Y = transform.position.y + Mathf.Sin(dirX * Mathf.Deg2Rad) * randDistance;
+        float X = transform.position.x + Mathf.Cos(dirX * Mathf.Deg2Rad) * randDistance;
         if (spawnBorderX > X && X > -spawnBorderX && spawnBorderY > Y && Y > -spawnBorderY)
         {
             if(X < 0)
@@ -1770,8 +1769,7 @@ public class GameController : MonoBehaviour
         }
         else
         {
-            // int.MaxValue serves as an effectively endless timer.
-            ps.autoFire = 2147483647;
+            ps.autoFire = int.MaxValue;
         }
     }
     /// <summary>
@@ -1786,14 +1784,14 @@ public class GameController : MonoBehaviour
     /// </summary>
     public void setGodMode()
     {
-        ps.maxHookResistTime = 2147483647;
-        ps.liveRegeneration = 2147483647;
-        ps.maxLive = 2147483647;
-        ps.live = 2147483647;
-        ps.damage[0] = 2147483647;
+        ps.maxHookResistTime = int.MaxValue;
+        ps.liveRegeneration = int.MaxValue;
+        ps.maxLive = int.MaxValue;
+        ps.live = int.MaxValue;
+        ps.damage[0] = int.MaxValue;
         ps.timeBetweenFires[1] = 0.001f;
         ps.playerSpeed = 5;
-        ps.freezeDef = 2147483647;
+        ps.freezeDef = int.MaxValue;
     }
     /// <summary>
     /// Кнопка чита; даёт игроку неограниченый бонус двойного выстрела.
