@@ -386,7 +386,7 @@ public class GameController : MonoBehaviour
                 playerXp += xpUp;
                 getPlayerLevel();
                 PlayerPrefs.SetString("xp", playerXp.ToString());
-                ReportScore("LEADERBOARD_XP_ID", playerXp, "leaderboard_xp");
+                ReportScore(GPGSIds.leaderboard_xp, playerXp, "leaderboard_xp");
             }
             EverydayBonusText.text = "+" + round(xpUp) + " XP";
             log(string.Format("Ежедневный бонус: {0} + {1}", playerXp, xpUp));
@@ -462,15 +462,15 @@ public class GameController : MonoBehaviour
         // about 60% of the bar.
         xpCounterProgressBarLineInShop.anchorMax = xpCounterProgressBarLine.anchorMax = new Vector2((playerXp - levelXp[playerLevel]) / (float)(levelXp[playerLevel + 1] - levelXp[playerLevel]), 1);
         PlayerPrefs.SetInt("playerLevel", playerLevel);
-        ReportScore("LEADERBOARD_LEVEL_ID", Mathf.CeilToInt(playerLevel + 1), "leaderboard_level");
+        ReportScore(GPGSIds.leaderboard_level, Mathf.CeilToInt(playerLevel + 1), "leaderboard_level");
         #region achivments
         if (playerLevel >= playerLevelForWearpons[1])
         {
-            ReportProgress("ACHIEVEMENT_TATATATATATA_ID", 100, "achievement_tatatatatata");
+            ReportProgress(GPGSIds.achievement_tatatatatata, 100, "achievement_tatatatatata");
         }
         if (playerXp > 1000000)
         {
-            ReportProgress("ACHIEVEMENT_I_NEED_MORE_XP_ID", 100, "achievement_i_need_more_xp");
+            ReportProgress(GPGSIds.achievement_i_need_more_xp, 100, "achievement_i_need_more_xp");
         }
         #endregion
         #region RateMe
@@ -763,7 +763,7 @@ public class GameController : MonoBehaviour
         {
             IncreaseScore(sendler.score);
             addToStat("kiledEnemysBOSS" + sendler.enemyType, 1);
-            ReportProgress("ACHIEVEMENT_OVERGROWN_ID", 100, "achievement_overgrown");
+            ReportProgress(GPGSIds.achievement_overgrown, 100, "achievement_overgrown");
         }
         else if(!sendler.subEnemy)
         {
@@ -998,15 +998,15 @@ public class GameController : MonoBehaviour
             {
                 // The leaderboard receives the total with this session's kills added.
                 playerDestroyerEnemysInNormalMode += KilledEnemyInSession;
-                ReportScore("LEADERBOARD_DESTROYED_ENEMYS_NORMAL_MODE_ID", playerDestroyerEnemysInNormalMode, "leaderboard_destroyed_enemys_normal_mode");
+                ReportScore(GPGSIds.leaderboard_destroyed_enemys_normal_mode, playerDestroyerEnemysInNormalMode, "leaderboard_destroyed_enemys_normal_mode");
                 PlayerPrefs.SetString("playerDestroyerEnemysInNormalMode", playerDestroyerEnemysInNormalMode.ToString());
-                ReportEvent("EVENT_SCORED_POINTS_STANDART_MODE_ID", Mathf.CeilToInt(score), "event_scored_points_standart_mode");
-                ReportEvent("EVENT_KILLED_THE_OPPONENTS_STANDART_MODE_ID", KilledEnemyInSession, "event_killed_the_opponents_standart_mode");
+                ReportEvent(GPGSIds.event_scored_points_standart_mode, Mathf.CeilToInt(score), "event_scored_points_standart_mode");
+                ReportEvent(GPGSIds.event_killed_the_opponents_standart_mode, KilledEnemyInSession, "event_killed_the_opponents_standart_mode");
                 if (recordInNormalMode < score)
                 {
                     statXPInSessionModifer.SetActive(true);
                     PlayerPrefs.SetInt("recordInNormalMode", recordInNormalMode = Mathf.CeilToInt(score));
-                    ReportScore("LEADERBOARD_HIGH_SCORE_NORMAL_MODE_ID", Mathf.CeilToInt(score), "leaderboard_high_score_normal_mode");
+                    ReportScore(GPGSIds.leaderboard_high_score_normal_mode, Mathf.CeilToInt(score), "leaderboard_high_score_normal_mode");
                 }
                 else
                 {
@@ -1024,15 +1024,15 @@ public class GameController : MonoBehaviour
             if (!BETAVERSION)
             {
                 playerDestroyerEnemysInInfinityMode += KilledEnemyInSession;
-                ReportScore("LEADERBOARD_DESTROYED_ENEMYS_INFINITE_MODE_ID", playerDestroyerEnemysInInfinityMode, "leaderboard_destroyed_enemys_infinite_mode");
+                ReportScore(GPGSIds.leaderboard_destroyed_enemys_infinite_mode, playerDestroyerEnemysInInfinityMode, "leaderboard_destroyed_enemys_infinite_mode");
                 PlayerPrefs.SetString("playerDestroyerEnemysInInfinityMode", playerDestroyerEnemysInInfinityMode.ToString());
-                ReportEvent("EVENT_SCORED_POINTS_ONEWAVE_MODE_ID", Mathf.CeilToInt(score), "event_scored_points_onewave_mode");
-                ReportEvent("EVENT_KILLED_THE_OPPONENTS_ONEWAVE_MODE_ID", KilledEnemyInSession, "event_killed_the_opponents_onewave_mode");
+                ReportEvent(GPGSIds.event_scored_points_onewave_mode, Mathf.CeilToInt(score), "event_scored_points_onewave_mode");
+                ReportEvent(GPGSIds.event_killed_the_opponents_onewave_mode, KilledEnemyInSession, "event_killed_the_opponents_onewave_mode");
                 if (recordInInfinityMode < score)
                 {
                     statXPInSessionModifer.SetActive(true);
                     PlayerPrefs.SetInt("recordInInfinityMode", recordInInfinityMode = Mathf.CeilToInt(score));
-                    ReportScore("LEADERBOARD_HIGH_SCORE_INFINITE_MODE_ID", Mathf.CeilToInt(score), "leaderboard_high_score_infinite_mode");
+                    ReportScore(GPGSIds.leaderboard_high_score_infinite_mode, Mathf.CeilToInt(score), "leaderboard_high_score_infinite_mode");
                 }
                 else
                 {
@@ -1054,7 +1054,7 @@ public class GameController : MonoBehaviour
                 playerXp = long.MaxValue;
             }
             PlayerPrefs.SetString("xp", playerXp.ToString());
-            ReportScore("LEADERBOARD_XP_ID", playerXp, "leaderboard_xp");
+            ReportScore(GPGSIds.leaderboard_xp, playerXp, "leaderboard_xp");
         }
         gameState = gameStates.menu;
         getPlayerLevel();
@@ -1253,7 +1253,7 @@ public class GameController : MonoBehaviour
             #region achivments
             if (ps.laserAccess >= 2)
             {
-                ReportProgress("ACHIEVEMENT_TATATATATATA_ID", 100, "achievement_tatatatatata");
+                ReportProgress(GPGSIds.achievement_tatatatatata, 100, "achievement_tatatatatata");
             }
             #endregion
             CounterBossHPAnim.SetBool("Open", false);
@@ -1507,7 +1507,7 @@ public class GameController : MonoBehaviour
                 ButtonSync.color = new Color(0.78f, 0.59f, 0);
                 // LoadScores is asynchronous, so the level is recomputed again when the XP arrives;
                 // the button is reset before any restored value arrives.
-                Social.LoadScores("LEADERBOARD_XP_ID", scores =>
+                Social.LoadScores(GPGSIds.leaderboard_xp, scores =>
                 {
                     if (scores.Length > 0)
                     {
@@ -1523,7 +1523,7 @@ public class GameController : MonoBehaviour
                         }
                     }
                 });
-                Social.LoadScores("LEADERBOARD_HIGH_SCORE_NORMAL_MODE_ID", scores =>
+                Social.LoadScores(GPGSIds.leaderboard_high_score_normal_mode, scores =>
                 {
                     if (scores.Length > 0)
                     {
@@ -1538,7 +1538,7 @@ public class GameController : MonoBehaviour
                         }
                     }
                 });
-                Social.LoadScores("LEADERBOARD_HIGH_SCORE_INFINITE_MODE_ID", scores =>
+                Social.LoadScores(GPGSIds.leaderboard_high_score_infinite_mode, scores =>
                 {
                     if (scores.Length > 0)
                     {
@@ -1606,7 +1606,7 @@ public class GameController : MonoBehaviour
         }
         if (total >= ShopItemsWearpons.Length + ShopItemsShips.Length)
         {
-            ReportProgress("ACHIEVEMENT_I_NEED_MORE_ITEMS_ID", 100, "achievement_i_need_more_items");
+            ReportProgress(GPGSIds.achievement_i_need_more_items, 100, "achievement_i_need_more_items");
         }
     }
     public void AuthenticateToGPG()

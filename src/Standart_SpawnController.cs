@@ -58,8 +58,8 @@ public class Standart_SpawnController : MonoBehaviour {
                 if (waveNumber > 0) gameController.NextWave(waveNumber, enemiesPerWave, score);
                 waveNumber++;
                 GameController.difficulty = waveNumber;
-                if (waveNumber == 2) GameController.ReportProgress("ACHIEVEMENT_NEXT_ID", 100f, "achievement_next");//Достижение NEXT
-                if (waveNumber == 11) GameController.ReportProgress("ACHIEVEMENT_TOO_EASY_ID", 100f, "achievement_too_easy");
+                if (waveNumber == 2) GameController.ReportProgress(GPGSIds.achievement_next, 100f, "achievement_next");//Достижение NEXT
+                if (waveNumber == 11) GameController.ReportProgress(GPGSIds.achievement_too_easy, 100f, "achievement_too_easy");
                 GetComponent<AudioSource>().PlayOneShot(gameController.nextWave);
                 StartCoroutine(gameController.showMessageLabel(Translater.wave + waveNumber));
                 //Метеориты.
