@@ -462,7 +462,7 @@ public class GameController : MonoBehaviour
         // about 60% of the bar.
         xpCounterProgressBarLineInShop.anchorMax = xpCounterProgressBarLine.anchorMax = new Vector2((playerXp - levelXp[playerLevel]) / (float)(levelXp[playerLevel + 1] - levelXp[playerLevel]), 1);
         PlayerPrefs.SetInt("playerLevel", playerLevel);
-        ReportScore(GPGSIds.leaderboard_level, Mathf.CeilToInt(playerLevel + 1), "leaderboard_level");
+        ReportScore(GPGSIds.leaderboard_level, playerLevel + 1, "leaderboard_level");
         #region achivments
         if (playerLevel >= playerLevelForWearpons[1])
         {
@@ -1048,7 +1048,7 @@ public class GameController : MonoBehaviour
         {
             // Score is rounded up into XP; beta sessions and players at index 180 or above earn
             // nothing.
-            playerXp += Convert.ToInt64(Mathf.CeilToInt(score));
+            playerXp += Mathf.CeilToInt(score);
             if (playerXp >= long.MaxValue || playerXp < 0)
             {
                 playerXp = long.MaxValue;
@@ -1227,7 +1227,6 @@ public class GameController : MonoBehaviour
 
             ps = Instantiate(playerPrefab, Vector3.zero, transform.rotation).GetComponent<PlayerScript>();
             ps.gameObject.name = playerPrefab.name;
-            ps.gameObject.GetComponent<SpriteRenderer>().sprite = playerSkins[shipSkinSelected];
             ps.GetComponent<SpriteRenderer>().sprite = playerSkins[shipSkinSelected];
             ps.wearponIcons = wearponSkins;
             ps.damage = new float[wearponDamage.Length];

@@ -18,7 +18,7 @@ public class MainMenu : MonoBehaviour {
 		version.text = Application.version;
 		// The count ranges from minMeteorCount up to maxMeteorCount minus 1.
 		for(int count = Random.Range(minMeteorCount, maxMeteorCount), i = 0; i < count; i++){
-			GameObject curMeteor = (GameObject)Instantiate(meteor, new Vector2(Random.Range(-position.x, position.x), Random.Range(-position.y, position.y)), Quaternion.Euler(new Vector3(0, 0, Random.Range(0, 360))));
+			GameObject curMeteor = Instantiate(meteor, new Vector2(Random.Range(-position.x, position.x), Random.Range(-position.y, position.y)), Quaternion.Euler(new Vector3(0, 0, Random.Range(0, 360))));
 			// These meteors are decoration: their behaviour and sound are removed so they neither
 			// move nor score.
 			Destroy(curMeteor.GetComponent<MeteorsScript>());

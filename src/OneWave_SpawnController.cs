@@ -84,7 +84,7 @@ public class OneWave_SpawnController : MonoBehaviour {
 			// The enemy index is the rounded random difficulty, capped at the last enemy.
 			int randID = Mathf.RoundToInt(Random.Range(0, Mathf.Clamp(GameController.difficulty, 0, gameController.enemy.Length - 1)));
 			gameController.spawnEnemy(gameController.enemy[randID], Random.Range(10, 15));
-			enemiesPerWave += Mathf.Clamp((float)(GameController.playerLevel / 30), 0.5f, 2) / GameController.difficulty;
+			enemiesPerWave += Mathf.Clamp(GameController.playerLevel / 30, 0.5f, 2) / GameController.difficulty;
 			// The interval in seconds is 60 / enemiesPerWave, e.g. 19 gives about 3.16 s.
 			timeBeforeSpawning = 60f / enemiesPerWave;
 			yield return new WaitForSeconds(timeBeforeSpawning);
