@@ -1105,8 +1105,7 @@ public class GameController : MonoBehaviour
             {
                 // Replays at five times real speed by waiting the gap between recorded times
                 // divided by 5.
-                float waitTime = (statistic[i].Time - timeLastShow) / 5;
-                yield return new WaitForSeconds(waitTime);
+                yield return new WaitForSeconds((statistic[i].Time - timeLastShow) / 5);
                 timeLastShow = statistic[i].Time;
             }
             else
@@ -1738,11 +1737,9 @@ public class GameController : MonoBehaviour
     /// </summary>
     public void destroyEnemys()
     {
-        GameObject[] enemys = GameObject.FindGameObjectsWithTag("enemy");
-        foreach (GameObject obj in enemys)
+        foreach (GameObject obj in GameObject.FindGameObjectsWithTag("enemy"))
         {
-            EnemyScript script = obj.GetComponent<EnemyScript>();
-            script.Kill();
+            obj.GetComponent<EnemyScript>().Kill();
         }
     }
     /// <summary>
@@ -1750,11 +1747,9 @@ public class GameController : MonoBehaviour
     /// </summary>
     public void destroyMeteors()
     {
-        GameObject[] meteors = GameObject.FindGameObjectsWithTag("meteor");
-        foreach (GameObject obj in meteors)
+        foreach (GameObject obj in GameObject.FindGameObjectsWithTag("meteor"))
         {
-            MeteorsScript script = obj.GetComponent<MeteorsScript>();
-            script.Kill(true);
+            obj.GetComponent<MeteorsScript>().Kill(true);
         }
     }
     /// <summary>

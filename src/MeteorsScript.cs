@@ -56,8 +56,7 @@ public class MeteorsScript : MonoBehaviour {
 
 	void OnTriggerEnter2D(Collider2D theCollision){
 		if((theCollision.gameObject.tag == "weapon" || theCollision.gameObject.tag == "enemyWearpon")){
-			LaserScript laser = theCollision.gameObject.GetComponent<LaserScript>();
-			takeDamage(laser.damage);
+			takeDamage(theCollision.gameObject.GetComponent<LaserScript>().damage);
 			Destroy(theCollision.gameObject);
 			if(health > 0){
 				GetComponent<AudioSource>().PlayOneShot(hitSound);

@@ -27,8 +27,7 @@ public class MoveTowardsPlayer : MonoBehaviour {
 				// This angle points from the player to the object; minus 90 turns local up along
 				// it, so local down faces the player.
 				float rotateDegree = Mathf.Atan2(dY, dX) * Mathf.Rad2Deg;
-				Quaternion resRotate = Quaternion.Euler(new Vector3(0, 0, rotateDegree - 90));
-				transform.rotation = resRotate;
+				transform.rotation = Quaternion.Euler(new Vector3(0, 0, rotateDegree - 90));
 			}
 		}
 	}

@@ -197,8 +197,7 @@ public class PlayerScript : MonoBehaviour {
     void Rotate(float x, float y) {
         // Atan2(x, y) measures from the up axis, giving 0 degrees for straight up.
         float angle = Mathf.Atan2(x, y) * Mathf.Rad2Deg;
-        Quaternion newRotationAngle = Quaternion.Euler(new Vector3(0, 0, angle));
-        transform.rotation = newRotationAngle;
+        transform.rotation = Quaternion.Euler(new Vector3(0, 0, angle));
     }
     void ShootLaser() {
         Rotate(getAxisFireX(), getAxisFireY());
@@ -242,9 +241,8 @@ public class PlayerScript : MonoBehaviour {
     }
     void OnCollisionEnter2D(Collision2D theCollision) {
         if (theCollision.gameObject.tag == "enemy") {
-            var isBoss = theCollision.gameObject.GetComponent<EnemyScript>().boss;
             // Touching a boss is always fatal.
-            if (isBoss) live = 0;
+            if (theCollision.gameObject.GetComponent<EnemyScript>().boss) live = 0;
             else {
                 // Ramming damage scales from 50% to 100% of atCollisionDamege by the enemy's
                 // remaining health fraction; e.g. 40 damage at half health deals 30.
@@ -255,9 +253,8 @@ public class PlayerScript : MonoBehaviour {
             splashLive.color = new Color(1, 1, 1, 0.7f);
         }
         else if (theCollision.gameObject.tag == "meteor") {
-            var health = theCollision.gameObject.GetComponent<MeteorsScript>().health;
             // Meteor impact is twice its health plus 11; e.g. health 10 costs 31 life.
-            live -= health * 2 + 11;
+            live -= theCollision.gameObject.GetComponent<MeteorsScript>().health * 2 + 11;
             theCollision.gameObject.GetComponent<MeteorsScript>().Kill(false);
             GameController.soundSourse.PlayOneShot(powerDown);
             splashLive.color = new Color(1, 1, 1, 0.5f);
