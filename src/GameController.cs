@@ -365,7 +365,7 @@ public class GameController : MonoBehaviour
         // 6/2) can read it back.
         if (PlayerPrefs.GetString("lastGame", string.Empty) == string.Empty)
         {
-            PlayerPrefs.SetString("lastGame", get(DateTime.Now.Year, 4, '0') + get(DateTime.Now.Month, 2, '0') + get(DateTime.Now.Day, 2, '0'));
+            PlayerPrefs.SetString("lastGame", pad(DateTime.Now.Year, 4, '0') + pad(DateTime.Now.Month, 2, '0') + pad(DateTime.Now.Day, 2, '0'));
         }
         string lastGameDate = PlayerPrefs.GetString("lastGame");
         // Only whole calendar days count, because both sides are midnight dates; playing at 23:59
@@ -373,7 +373,7 @@ public class GameController : MonoBehaviour
         TimeSpan days = DateTime.Now.Date - new DateTime(Convert.ToInt32(lastGameDate.Substring(0, 4)), Convert.ToInt32(lastGameDate.Substring(4, 2)), Convert.ToInt32(lastGameDate.Substring(6, 2)));
         if (days.TotalDays >= 1)
         {
-            PlayerPrefs.SetString("lastGame", get(DateTime.Now.Year,4,'0') + get(DateTime.Now.Month, 2, '0') + get(DateTime.Now.Day, 2, '0'));
+            PlayerPrefs.SetString("lastGame", pad(DateTime.Now.Year,4,'0') + pad(DateTime.Now.Month, 2, '0') + pad(DateTime.Now.Day, 2, '0'));
             // The shop is opened before the level is recomputed, so the bonus panel shows over the
             // shop; openOrCloseShop hides the bonus panel, so it is shown again below.
             openOrCloseShop();
@@ -538,9 +538,9 @@ public class GameController : MonoBehaviour
                 musicPlayer.GetComponent<AudioSource>().volume = (1f - gameOverSplash.color.a / 2) * musicPlayer.volumeAllSlider.value * musicPlayer.volumeMusicSlider.value;
                 // Maps splash alpha 0.5..0 to 0..1; at 1 the menu sits one screen width to the
                 // left and the stats one to the right.
-                float newXP = (0.5f - gameOverSplash.color.a) * 2;
-                menuBody.localPosition = new Vector2(newXP * (-Screen.width + openMenuPositionX) + (1 - newXP) * openMenuPositionX, 0);
-                statBody.localPosition = new Vector2(newXP * (Screen.width + openStatPositionX) + (1 - newXP) * openStatPositionX, 0);
+                float slide = (0.5f - gameOverSplash.color.a) * 2;
+                menuBody.localPosition = new Vector2(slide * (-Screen.width + openMenuPositionX) + (1 - slide) * openMenuPositionX, 0);
+                statBody.localPosition = new Vector2(slide * (Screen.width + openStatPositionX) + (1 - slide) * openStatPositionX, 0);
             }
         }
         else if (gameState != gameStates.pause)
@@ -549,9 +549,9 @@ public class GameController : MonoBehaviour
             {
                 gameOverSplash.color = new Color(0f, 0f, 0f, Mathf.Clamp(gameOverSplash.color.a + Time.deltaTime / 2, 0, 0.5f));
                 musicPlayer.GetComponent<AudioSource>().volume = (1f - gameOverSplash.color.a / 2) * musicPlayer.volumeAllSlider.value * musicPlayer.volumeMusicSlider.value;
-                float newXP = (0.5f - gameOverSplash.color.a) * 2;
-                menuBody.localPosition = new Vector2(newXP * (-Screen.width + openMenuPositionX) + (1 - newXP) * openMenuPositionX, 0);
-                statBody.localPosition = new Vector2(newXP * (Screen.width + openStatPositionX) + (1 - newXP) * openStatPositionX, 0);
+                float slide = (0.5f - gameOverSplash.color.a) * 2;
+                menuBody.localPosition = new Vector2(slide * (-Screen.width + openMenuPositionX) + (1 - slide) * openMenuPositionX, 0);
+                statBody.localPosition = new Vector2(slide * (Screen.width + openStatPositionX) + (1 - slide) * openStatPositionX, 0);
             }
         }
         if (gameState == gameStates.menu)
@@ -567,10 +567,10 @@ public class GameController : MonoBehaviour
             {
                 // Progress 0 means open and 1 means closed; the slide takes about a quarter of a
                 // second either way.
-                float totalTime = shopBody.localPosition.y / -Screen.height;
-                totalTime = Mathf.Clamp(totalTime - Time.deltaTime * 4, 0, 1);
-                shopBody.localPosition = new Vector2(0, totalTime * -Screen.height);
-                shopMenu.GetComponent<Image>().color = new Color(0, 0, 0, (1 - totalTime) / 2);
+                float slide = shopBody.localPosition.y / -Screen.height;
+                slide = Mathf.Clamp(slide - Time.deltaTime * 4, 0, 1);
+                shopBody.localPosition = new Vector2(0, slide * -Screen.height);
+                shopMenu.GetComponent<Image>().color = new Color(0, 0, 0, (1 - slide) / 2);
             }
         }
         else
@@ -580,10 +580,10 @@ public class GameController : MonoBehaviour
             // the closed position.
             if (shopBody.localPosition.y > -Screen.height * 2)
             {
-                float totalTime = shopBody.localPosition.y / -Screen.height;
-                totalTime = Mathf.Clamp(totalTime + Time.deltaTime * 4, 0, 1);
-                shopBody.localPosition = new Vector2(0, totalTime * -Screen.height);
-                shopMenu.GetComponent<Image>().color = new Color(0, 0, 0, (1 - totalTime) / 2);
+                float slide = shopBody.localPosition.y / -Screen.height;
+                slide = Mathf.Clamp(slide + Time.deltaTime * 4, 0, 1);
+                shopBody.localPosition = new Vector2(0, slide * -Screen.height);
+                shopMenu.GetComponent<Image>().color = new Color(0, 0, 0, (1 - slide) / 2);
             }
         }
         // The shop object is active only while some of it is above the closed position, so a
@@ -808,9 +808,9 @@ public class GameController : MonoBehaviour
         {
             randDistance = UnityEngine.Random.Range(10, 25);
         }
-        float dirX = UnityEngine.Random.Range(0, 360);
-        float Y = transform.position.y + Mathf.Sin(dirX * Mathf.Deg2Rad) * randDistance;
-        float X = transform.position.x + Mathf.Cos(dirX * Mathf.Deg2Rad) * randDistance;
+        float angle = UnityEngine.Random.Range(0, 360);
+        float Y = transform.position.y + Mathf.Sin(angle * Mathf.Deg2Rad) * randDistance;
+        float X = transform.position.x + Mathf.Cos(angle * Mathf.Deg2Rad) * randDistance;
         if (spawnBorderX > X && X > -spawnBorderX && spawnBorderY > Y && Y > -spawnBorderY)
         {
             if(X < 0)
@@ -840,13 +840,13 @@ public class GameController : MonoBehaviour
         // The text shows the eased gameScore, not the new score; Update keeps calling this as
         // gameScore catches up. It is padded or cut to 10 characters.
         score += increase;
-        scoreText.text = get(Mathf.CeilToInt(gameScore), 10);
+        scoreText.text = pad(Mathf.CeilToInt(gameScore), 10);
     }
     /// <summary>
     /// Left-pads to the given length with the symbol, then cuts anything longer from the right,
-    /// e.g. get(7) gives "007" and get(12345) gives "123".
+    /// e.g. pad(7) gives "007" and pad(12345) gives "123".
     /// </summary>
-    string get(object num, int length=3, char symb='0')
+    string pad(object num, int length=3, char symb='0')
     {
         string number = num.ToString();
         while(number.Length < length)
@@ -1148,7 +1148,7 @@ public class GameController : MonoBehaviour
         string[] saveArray = new string[5 + statistic.Count];
         // The header packs the entry count (3 characters), the version padded to 10 characters and
         // 'B' or 'P' for beta or normal into one line; longer values are cut.
-        saveArray[0] = get(statistic.Count) + get(Application.version, 10, ' ') + (BETAVERSION ? 'B' : 'P');
+        saveArray[0] = pad(statistic.Count) + pad(Application.version, 10, ' ') + (BETAVERSION ? 'B' : 'P');
         saveArray[1] = Application.identifier;
         saveArray[2] = score.ToString();
         saveArray[3] = playerXp.ToString();
@@ -1159,7 +1159,7 @@ public class GameController : MonoBehaviour
         {
             // Fixed-width columns: 20 name, 15 x, 15 y, 15 rotation, 7 size, 7 score, 3 sprite, 15
             // time; longer values are truncated, so a reader must use these widths.
-            saveArray[i + 5] = get(statistic[i].Name, 20, ' ') + get(statistic[i].Point.x, 15, ' ') + get(statistic[i].Point.y, 15, ' ') + get(statistic[i].Rotation, 15, ' ') + get(statistic[i].Size, 7, ' ') + get(statistic[i].Score, 7, ' ') + get(statistic[i].SpriteID, 3, ' ') + get(statistic[i].Time, 15, ' ');
+            saveArray[i + 5] = pad(statistic[i].Name, 20, ' ') + pad(statistic[i].Point.x, 15, ' ') + pad(statistic[i].Point.y, 15, ' ') + pad(statistic[i].Rotation, 15, ' ') + pad(statistic[i].Size, 7, ' ') + pad(statistic[i].Score, 7, ' ') + pad(statistic[i].SpriteID, 3, ' ') + pad(statistic[i].Time, 15, ' ');
         }
         #endregion
         string path = Application.persistentDataPath + "/savedLastGame.txt";
@@ -1219,10 +1219,10 @@ public class GameController : MonoBehaviour
             {
                 Destroy(objectParent.gameObject);
             }
-            GameObject player = new GameObject();
-            player.name = "ObjectParent";
-            player.transform.position = Vector3.zero;
-            objectParent = player.transform;
+            GameObject newParent = new GameObject();
+            newParent.name = "ObjectParent";
+            newParent.transform.position = Vector3.zero;
+            objectParent = newParent.transform;
 
             ps = Instantiate(playerPrefab, Vector3.zero, transform.rotation).GetComponent<PlayerScript>();
             ps.gameObject.name = playerPrefab.name;
@@ -1360,9 +1360,9 @@ public class GameController : MonoBehaviour
             itemInfoBar3.GetChild(1).GetComponent<Text>().text = shipHookResistTime[ID].ToString();
             // Shows level progress toward the item, e.g. level 5 for an item at index 9 gives 5/10
             // = 50%.
-            float playerXpInShop = Mathf.Clamp((playerLevel + 1) / (playerLevelForShip[ID] + 1f), 0, 1);
-            lvlProgressBar.anchorMax = new Vector2(playerXpInShop, 1);
-            if (playerXpInShop >= 1)
+            float levelProgress = Mathf.Clamp((playerLevel + 1) / (playerLevelForShip[ID] + 1f), 0, 1);
+            lvlProgressBar.anchorMax = new Vector2(levelProgress, 1);
+            if (levelProgress >= 1)
             {
                 lvlText.text = String.Format("{0} / {1}", (playerLevel + 1), (playerLevelForShip[ID] + 1));
                 lvlProgressBar.GetComponent<Image>().color = itemEnabled;
@@ -1371,7 +1371,7 @@ public class GameController : MonoBehaviour
                 applyButton.interactable = shipSkinSelected != ID;
             }
             else {
-                lvlText.text = String.Format("{0} / {1}\n({2}%)", (playerLevel + 1), (playerLevelForShip[ID] + 1), Math.Round(playerXpInShop * 100));
+                lvlText.text = String.Format("{0} / {1}\n({2}%)", (playerLevel + 1), (playerLevelForShip[ID] + 1), Math.Round(levelProgress * 100));
                 lvlProgressBar.GetComponent<Image>().color = itemDisabled;
                 applyButton.interactable = false;
             }
@@ -1385,15 +1385,15 @@ public class GameController : MonoBehaviour
             itemInfoBar2.GetChild(1).GetComponent<Text>().text = wearponRealodTime[ID].ToString();
             itemInfoBar3.GetChild(0).GetComponent<Image>().sprite = damageIcon;
             itemInfoBar3.GetChild(1).GetComponent<Text>().text = String.Format("{0}\n+ {1}", wearponDamage[ID], Math.Round(wearponDamage[ID] * (playerLevel * 0.05f), 2));
-            float playerXpInShop = Mathf.Clamp((playerLevel + 1) / (playerLevelForWearpons[ID] + 1f), 0, 1);
-            lvlProgressBar.anchorMax = new Vector2(playerXpInShop, 1);
-            if (playerXpInShop >= 1)
+            float levelProgress = Mathf.Clamp((playerLevel + 1) / (playerLevelForWearpons[ID] + 1f), 0, 1);
+            lvlProgressBar.anchorMax = new Vector2(levelProgress, 1);
+            if (levelProgress >= 1)
             {
                 lvlText.text = String.Format("{0} / {1}", (playerLevel + 1), (playerLevelForWearpons[ID] + 1));
                 lvlProgressBar.GetComponent<Image>().color = itemEnabled;
             }
             else {
-                lvlText.text = String.Format("{0} / {1}\n({2}%)", (playerLevel + 1), (playerLevelForWearpons[ID] + 1), Math.Round(playerXpInShop * 100));
+                lvlText.text = String.Format("{0} / {1}\n({2}%)", (playerLevel + 1), (playerLevelForWearpons[ID] + 1), Math.Round(levelProgress * 100));
                 lvlProgressBar.GetComponent<Image>().color = itemDisabled;
             }
             applyButton.interactable = false;

@@ -53,9 +53,9 @@ public class OneWave_SpawnController : MonoBehaviour {
 				// Only a rounded difficulty that is a multiple of 5 picks a boss pair, e.g. 10
 				// gives boss[2] or boss[3]; otherwise boss[0].
 				int levelForBoss = Mathf.RoundToInt(GameController.difficulty) % 5 == 0 ? Mathf.RoundToInt(GameController.difficulty) / 5 : 0;
-				int minMinBossID = Mathf.Clamp((levelForBoss - 1) * 2, 0, gameController.boss.Length - 2);
-				int maxMinBossID = Mathf.Clamp(levelForBoss * 2, 0, gameController.boss.Length);
-				gameController.spawnEnemy(gameController.boss[Random.Range(minMinBossID, maxMinBossID)]); //New bossID from level
+				int minBossID = Mathf.Clamp((levelForBoss - 1) * 2, 0, gameController.boss.Length - 2);
+				int maxBossID = Mathf.Clamp(levelForBoss * 2, 0, gameController.boss.Length);
+				gameController.spawnEnemy(gameController.boss[Random.Range(minBossID, maxBossID)]); //New bossID from level
 				GameController.ps.maxLive += GameController.difficulty * 5;
 				GameController.ps.live += GameController.difficulty * 4;
 				// The next boss countdown is 900 to 1100 seconds.

@@ -113,8 +113,8 @@ public class PlayerScript : MonoBehaviour {
                 } else {
                     // Automatic fire shoots the current weapon in a rotating direction that turns
                     // 180 degrees per second, independent of where the ship aims.
-                    Transform tee = Instantiate(laser[fireType], new Vector3(transform.position.x, transform.position.y, 0), Quaternion.Euler(new Vector3(0, 0, autoFireRotate)), GameController.objectParent);
-                    tee.GetComponent<LaserScript>().damage = damage[fireType];
+                    Transform shot = Instantiate(laser[fireType], new Vector3(transform.position.x, transform.position.y, 0), Quaternion.Euler(new Vector3(0, 0, autoFireRotate)), GameController.objectParent);
+                    shot.GetComponent<LaserScript>().damage = damage[fireType];
                     GameController.soundSourse.PlayOneShot(shootSound[fireType], GameController.soundSourse.volume * 0.5f);
                     // Reload shrinks as difficulty rises, clamped to 0.2..5; e.g. a 1 s weapon at
                     // difficulty 3 fires every 1/2.1 ≈ 0.48 s.
@@ -289,10 +289,10 @@ public class PlayerScript : MonoBehaviour {
             CameraShake.Shake(1.5f, maxLive / 100);
             splashLive.color = new Color(1, 1, 1, 0);
             GameController.soundSourse.PlayOneShot(userDestroy);
-            GameObject tee2 = Instantiate(explosion, transform.position, transform.rotation, GameController.objectParent).gameObject;
+            GameObject explosionObject = Instantiate(explosion, transform.position, transform.rotation, GameController.objectParent).gameObject;
             GameObject.Find("Main Camera").GetComponent<GameController>().playerKill();
             Destroy(gameObject);
-            Destroy(tee2, 2);
+            Destroy(explosionObject, 2);
         }
         // Negative health displays as 0; values round up so a sliver of life still reads 1.
         counterLive.text = (live >= 0 ? Mathf.Ceil(live) : 0) + " / " + Mathf.Ceil(maxLive);

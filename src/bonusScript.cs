@@ -62,24 +62,24 @@ public class bonusScript : MonoBehaviour
                 timer += Time.deltaTime;
                 if (timer < lifeTime)
                 {
-                    float prevSox = this.transform.localScale.x;
-                    if (0.65f > prevSox)
+                    float prevSize = this.transform.localScale.x;
+                    if (0.65f > prevSize)
                     {
-                        this.transform.localScale = new Vector3(prevSox + Time.deltaTime * 2, prevSox + Time.deltaTime * 2, 1);
+                        this.transform.localScale = new Vector3(prevSize + Time.deltaTime * 2, prevSize + Time.deltaTime * 2, 1);
                     }
                 }
                 else
                 {
-                    float prevSox = this.transform.localScale.x;
-                    if (prevSox > 0f)
+                    float prevSize = this.transform.localScale.x;
+                    if (prevSize > 0f)
                     {
-                        if (prevSox - Time.deltaTime * 2 <= 0f)
+                        if (prevSize - Time.deltaTime * 2 <= 0f)
                         {
                             this.transform.localScale = Vector3.zero;
                         }
                         else
                         {
-                            this.transform.localScale = new Vector3(prevSox - Time.deltaTime * 2, prevSox - Time.deltaTime * 2, 1);
+                            this.transform.localScale = new Vector3(prevSize - Time.deltaTime * 2, prevSize - Time.deltaTime * 2, 1);
                         }
                     }
                     if (timer >= lifeTime + 0.5f)
